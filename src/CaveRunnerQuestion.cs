@@ -27,8 +27,8 @@ public class CaveRunnerQuestion : MovieQuestion
 
     public void getQuestion(DataRow reader)
     {
-        questionId = (int)reader[(int)PMMovieQuestionFieldIndexes.MovieQuestionFieldMovieName];
-        answer = (string)reader[(int)PMMovieQuestionFieldIndexes.MovieQuestionFieldMovieIndex];
+        questionId = (int)reader[(int)MovieQuestion.COLUMNS.QuestionFieldQuestionId];
+        answer = (string)reader[(int)MovieQuestion.COLUMNS.QuestionFieldAnswerText];
 
         sImageName = (string)reader[(int)CaveQuestionFieldIndexes.CaveQuestionFieldImageName];
         

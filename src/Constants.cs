@@ -81,6 +81,9 @@ public class Constants
     public static string IN_APP_MEGA_PACK_ID = "com.zenlalio.gtmcharacters.megapack";
     public static string IN_APP_UNLIMITED_PACK_ID = "com.zenlalio.gtmcharacters.unlimitedpack";
     public static string IN_APP_REMOVE_ADS_ID = "com.zenlalio.gtmcharacters.removeads";
+    public const string IN_APP_LIVES_RESTORATION = "com.zenlalio.gtmcharacters.livesrestoration";
+    public const string IN_APP_HINTS_PURCHASE = "com.zenlalio.gtmcharacters.hints";
+    public const string IN_APP_RESUME_TOKENS_PURCHASE = "com.zenlalio.gtmcharacters.resumetokens";
 
     /// <summary>
     /// At 60 coins a hint, the 500 starting coins pay for 8 hints (480) with 20 left over.
@@ -123,4 +126,25 @@ public class Constants
     public static string PUSH_NOTIFICATION_TOKEN = "PUSH_NOTIFICATION_TOKEN";
 
 
+}
+
+/// <summary>
+/// Plain data rows for the free-coins and settings menus; Quantity is held as display text, not a
+/// number.
+/// </summary>
+public class FreeCoinsItem
+{
+	public int FreeCoinsItemID;
+	public string IconImageName;
+	public string Title;
+	public string SubTitle;
+	public string Quantity;
+}
+
+public class SettingsItem
+{
+	public string ItemTitle;
+	public string ItemType;
+	public string ItemText;
+	public string ItemImageName;
 }

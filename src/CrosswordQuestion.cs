@@ -35,8 +35,8 @@ public class CrosswordQuestion : MovieQuestion
 
     public void getQuestion(DataRow reader)
     {
-        questionId = (int)reader[(int)PMMovieQuestionFieldIndexes.MovieQuestionFieldMovieName];
-        answer = (string)reader[(int)PMMovieQuestionFieldIndexes.MovieQuestionFieldMovieIndex];
+        questionId = (int)reader[(int)MovieQuestion.COLUMNS.QuestionFieldQuestionId];
+        answer = (string)reader[(int)MovieQuestion.COLUMNS.QuestionFieldAnswerText];
 
         commonWord = (string)reader[(int)CrosswordQuestionFieldIndexes.CrosswordQuestionFieldCommonWord];
         string str = (string)reader[(int)CrosswordQuestionFieldIndexes.CrosswordQuestionFieldUniqueWords];

@@ -33,8 +33,8 @@ public class HangManQuestion : MovieQuestion
 
     public void getQuestion(DataRow reader)
     {
-        questionId = (int)reader[(int)PMMovieQuestionFieldIndexes.MovieQuestionFieldMovieName];
-        answer = (string)reader[(int)PMMovieQuestionFieldIndexes.MovieQuestionFieldMovieIndex];
+        questionId = (int)reader[(int)MovieQuestion.COLUMNS.QuestionFieldQuestionId];
+        answer = (string)reader[(int)MovieQuestion.COLUMNS.QuestionFieldAnswerText];
         actors = (string)reader[(int)HangManQuestionFieldIndexes.HangManQuestionActors];
         // summary holds the sPlot text.
         summary = (string)reader[(int)HangManQuestionFieldIndexes.HangManQuestionDescription];

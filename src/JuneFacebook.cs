@@ -27,6 +27,7 @@ public class JuneFacebook
 		if (_JuneFacebook == null)
 		{
 			_JuneFacebook = new JuneFacebook();
+			_JuneFacebook.Init();
 		}
 
 		return _JuneFacebook;
@@ -42,8 +43,8 @@ public class JuneFacebook
 
 
 	/// <summary>
-	/// Call once: each call adds the handlers to the static events again, and every event would
-	/// then fire the callback several times.
+	/// Get() calls this once, when it makes the instance. Do not call it again: each call adds the
+	/// handlers to the static events again, and every event would then fire the callback several times.
 	/// </summary>
 	public void Init()
 	{

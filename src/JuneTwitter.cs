@@ -20,6 +20,7 @@ public class JuneTwitter
 	{
 		if (_JuneTwitter == null) {
 			_JuneTwitter = new JuneTwitter ();
+			_JuneTwitter.Init ();
 		}
 
 		return _JuneTwitter;
@@ -38,7 +39,8 @@ public class JuneTwitter
 
 
 	/// <summary>
-	/// Call once, since each call adds the handlers to the events again.
+	/// Get () calls this once, when it makes the instance; do not call it again, since each call adds
+	/// the handlers to the events again.
 	/// </summary>
 	public void Init ()
 	{

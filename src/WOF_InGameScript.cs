@@ -1605,6 +1605,31 @@ public class WOF_InGameScript : MonoBehaviour {
         v3_RevealButtonPos = m_RevealHintButton.transform.localPosition;
     }
 
+    // Attention move: the reveal button hops 20 units up from the position setRevealButtonPos
+    // recorded and back, 0.15 s each way. The callers schedule it; it does not repeat itself.
+    private void RevealButtonAnimation()
+    {
+        StartCoroutine(RevealButtonHop());
+    }
+
+    IEnumerator RevealButtonHop()
+    {
+        TweenPosition tPosition = m_RevealHintButton.GetComponent<TweenPosition>();
+        Vector3 v3_Up = v3_RevealButtonPos + new Vector3(0, 20, 0);
+        for (int i = 0; i < 2; i++)
+        {
+            tPosition.method = UITweener.Method.Linear;
+            tPosition.style = UITweener.Style.Once;
+            tPosition.from = (i == 0) ? v3_RevealButtonPos : v3_Up;
+            tPosition.to = (i == 0) ? v3_Up : v3_RevealButtonPos;
+            tPosition.delay = 0;
+            tPosition.duration = 0.15f;
+            tPosition.Reset();
+            tPosition.PlayForward();
+            yield return new WaitForSeconds(0.15f);
+        }
+    }
+
     string removeSpace(string inStr)
     {
         string clearString = inStr.Replace(" ", string.Empty);

@@ -59,7 +59,7 @@ public class WallOfFameManager: MonoBehaviour{
 
 		// Questions are loaded one second later through init, not here; the copy started below
 		// runs as a coroutine and may still be waiting on WWW after Start returns.
-		if (!File.Exists (Application.persistentDataPath + "/LogoQuiz.db")) {
+		if (!File.Exists (Application.persistentDataPath + "/SH_WallOfFame.db")) {
 			StartCoroutine ("MoveDb");
 		} else {
 			Database.MigrateSchemaToLatest ();
@@ -275,7 +275,9 @@ public class WallOfFameManager: MonoBehaviour{
 	private void showQusAnswerTiles(){
 		CancelInvoke ("showQusAnswerTiles");
 		answerComperStr = AnswerTilesManager_Script.removeSpace (currentQuestion.answer);
+		Settings.get().arrRevealChar = new char[0];
 		AnswerTilesManager_Script.populateAnswerTiles (currentQuestion.answer, Constants.AnsTileType.WallOfFrameGameType, 0);
+		AnswerTilesManager_Script.visiableAnswerTile ();
 
 		// A solved question shows its full answer with no letter tiles and cannot be played again.
 		if(arrQuestions[iCurrentQuestionIndex].isDone){

@@ -97,8 +97,8 @@ public class WallOfFameQuestion : MovieQuestion{
 	
 	public static string getPlotHint()
 	{
-        // A current index of 0 or less is looked up as nOrderId 1.
-        int questionIndex = Settings.get().currentQuestionIndex > 0 ? Settings.get().currentQuestionIndex : 1;
+        // The 0-based current index is looked up as nOrderId, which starts at 1.
+        int questionIndex = Settings.get().currentQuestionIndex > 0 ? Settings.get().currentQuestionIndex + 1 : 1;
         string sql = "SELECT sMoviePlot FROM tWallOfFame where nLevelId = " + Settings.get().currentlevelId + " and nOrderId = " + questionIndex;
 		return Database.ExecuteReader<string>(sql, convertString);
 	}

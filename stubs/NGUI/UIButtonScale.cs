@@ -1,0 +1,10 @@
+// Part of the small NGUI replacement written from the game's calls: UIButtonScale, the press
+// effect of a button. The scripts only enable and disable it; nothing is pressed here.
+using UnityEngine;
+
+public class UIButtonScale : MonoBehaviour
+{
+	public Transform tweenTarget;
+	public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
+	public float duration = 0.2f;
+}
