@@ -81,7 +81,7 @@ public static partial class Scenes
 		GameObject row = EngineHost.MakePrefab("SettingsRow");
 		Sprite("row_bg", row, "row_bg", 0, 0, 500, 90);
 		GameObject textButton = Obj("Text_Button", row);
-		Sprite("Background", textButton, "On_button", 0, 0, 120, 60);
+		Sprite("Background", textButton, "text_button", 0, 0, 120, 60);
 		Label("Label", textButton);
 		Label("Title", row).transform.localScale = new Vector3(30, 30, 1);
 		GameObject grid = Obj("SettingsItemGrid", root);

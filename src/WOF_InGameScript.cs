@@ -810,13 +810,10 @@ public class WOF_InGameScript : MonoBehaviour {
 
             StartCoroutine(setHeroAnimation(moveTime, HeroAniType.BackPoses));
 
-            // This method advances the counter only while it is not a multiple of 4. While it sits
-            // on a multiple of 4 it is left as is, and the interstitial is scheduled for when the
-            // 2 s slide ends; starting from 1 that gives 2, 3, 4 and then an ad.
-            if (Settings.get().iDfpShowAdCount % 4 != 0)
-            {
-                Settings.get().iDfpShowAdCount++;
-            }
+            // The counter advances with each picture, and on every multiple of 4 the interstitial
+            // is scheduled for when the 2 s slide ends; starting from 1 that gives 2, 3, 4 and then
+            // an ad, then 5, 6, 7, 8 and the next.
+            Settings.get().iDfpShowAdCount++;
 
             Util.Log(" -------- Settings.get ().iDfpShowAdCount : " + Settings.get().iDfpShowAdCount);
             if (!Settings.get().isRemoveAds)
