@@ -102,6 +102,17 @@ public static class Build
 		return go;
 	}
 
+	/// <summary>A coin that flies to the counter: it moves, shrinks and fades.</summary>
+	public static GameObject CoinPrefab()
+	{
+		GameObject coin = EngineHost.MakePrefab("Coin");
+		coin.Add<UISprite>().spriteName = "coin";
+		coin.Tween<TweenPosition>();
+		coin.Tween<TweenScale>();
+		coin.Tween<TweenAlpha>();
+		return coin;
+	}
+
 	/// <summary>Scenes after the main menu find the music it keeps; one started on its own makes it.</summary>
 	public static void KeepMusic()
 	{

@@ -179,18 +179,13 @@ public static partial class Scenes
 		GameObject coinStore = Slide<TweenPosition>(Button("CoinStoreButton", layer, "", 250, 560));
 		GameObject hero = Hero(root, -350);
 		hero.Tween<TweenAlpha>();
-		GameObject coin = EngineHost.MakePrefab("Coin");
-		coin.Add<UISprite>().spriteName = "coin";
-		coin.Tween<TweenPosition>();
-		coin.Tween<TweenScale>();
-		coin.Tween<TweenAlpha>();
 		GameObject completed = Obj("GameCompletedScreen", root);
 		Label("Label", completed, "You have completed every level!");
 		AnswerTiles(panel);
 		panel.Add<WOF_InGameScript>().With(new
 		{
 			m_WOF_StorePrefab = StorePopup(root),
-			m_Coin_Prefab = coin,
+			m_Coin_Prefab = CoinPrefab(),
 			m_BackButtonGoToMainMenu = Button("BackButton", root, "Back", -300, 580),
 			m_GameCompletedScreen = completed,
 			m_SharePopUpContainer = SharePopup(root),

@@ -110,11 +110,6 @@ public static partial class Scenes
 		Label("Quantity", row, "", 180, 0);
 		Sprite("Coin", row, "coin", 220, 0, 51, 50);
 		Label("Claimed", row, "Claimed", 200, 0).SetActive(false);
-		GameObject coin = EngineHost.MakePrefab("Coin");
-		coin.Add<UISprite>().spriteName = "coin";
-		coin.Tween<TweenPosition>();
-		coin.Tween<TweenScale>();
-		coin.Tween<TweenAlpha>();
 		GameObject grid = Obj("FreeCoinsItemGrid", root);
 		grid.Add<UIGrid>().With(new { arrangement = UIGrid.Arrangement.Vertical, cellHeight = 120f });
 		GameObject coinContainer = Sprite("CoinContainer", root, "coin", 150, 600, 51, 50);
@@ -122,7 +117,7 @@ public static partial class Scenes
 		{
 			m_FreeCoinsItemGrid = grid,
 			m_FreeCoinItemPrefab = row,
-			m_Coin_Prefab = coin,
+			m_Coin_Prefab = CoinPrefab(),
 			m_SoundManager = Sounds(root),
 			m_ClosedButton = CloseButton("FreeCoinsClosedButton", root),
 			m_FreeCoins_BG = Sprite("FreeCoins_BG", root, "popup_bg", 0, 0, 600, 800),

@@ -9,6 +9,6 @@ public class TweenPosition : UITweener
 
 	protected override void Sample(float f)
 	{
-		transform.localPosition = Lerp(from, to, f);
+		transform.localPosition = Vector3.LerpUnclamped(from, to, f);
 	}
 }

@@ -9,6 +9,6 @@ public class TweenScale : UITweener
 
 	protected override void Sample(float f)
 	{
-		transform.localScale = Lerp(from, to, f);
+		transform.localScale = Vector3.LerpUnclamped(from, to, f);
 	}
 }

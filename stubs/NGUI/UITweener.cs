@@ -74,7 +74,7 @@ public abstract class UITweener : MonoBehaviour
 			if (mFactor >= 1f || mFactor <= 0f)
 			{
 				finished = (mDirection > 0f) ? mFactor >= 1f : mFactor <= 0f;
-				mFactor = Clamp01(mFactor);
+				mFactor = Mathf.Clamp01(mFactor);
 			}
 		}
 		else if (style == Style.Loop)
@@ -85,12 +85,12 @@ public abstract class UITweener : MonoBehaviour
 		{
 			if (mFactor > 1f)
 			{
-				mFactor = Clamp01(2f - mFactor);
+				mFactor = Mathf.Clamp01(2f - mFactor);
 				mDirection = -1f;
 			}
 			else if (mFactor < 0f)
 			{
-				mFactor = Clamp01(-mFactor);
+				mFactor = Mathf.Clamp01(-mFactor);
 				mDirection = 1f;
 			}
 		}
@@ -111,16 +111,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	static float Clamp01(float f)
-	{
-		return f < 0f ? 0f : (f > 1f ? 1f : f);
-	}
-
 	// Writes the value at factor f (0 is `from`, 1 is `to`).
 	protected abstract void Sample(float f);
-
-	protected static Vector3 Lerp(Vector3 a, Vector3 b, float f)
-	{
-		return new Vector3(a.x + (b.x - a.x) * f, a.y + (b.y - a.y) * f, a.z + (b.z - a.z) * f);
-	}
 }

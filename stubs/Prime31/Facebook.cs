@@ -51,34 +51,22 @@ public static class FacebookManager
 
 	internal static void RaiseSessionOpened()
 	{
-		if (sessionOpenedEvent != null)
-		{
-			sessionOpenedEvent();
-		}
+		sessionOpenedEvent?.Invoke();
 	}
 
 	internal static void RaiseReauthorizationSucceeded()
 	{
-		if (reauthorizationSucceededEvent != null)
-		{
-			reauthorizationSucceededEvent();
-		}
+		reauthorizationSucceededEvent?.Invoke();
 	}
 
 	internal static void RaiseReauthorizationFailed(P31Error error)
 	{
-		if (reauthorizationFailedEvent != null)
-		{
-			reauthorizationFailedEvent(error);
-		}
+		reauthorizationFailedEvent?.Invoke(error);
 	}
 
 	internal static void RaiseShareDialogSucceeded(Dictionary<string, object> result)
 	{
-		if (shareDialogSucceededEvent != null)
-		{
-			shareDialogSucceededEvent(result);
-		}
+		shareDialogSucceededEvent?.Invoke(result);
 	}
 }
 #pragma warning restore 0067

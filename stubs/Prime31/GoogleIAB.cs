@@ -54,50 +54,32 @@ public static class GoogleIABManager
 
 	internal static void RaiseBillingSupported()
 	{
-		if (billingSupportedEvent != null)
-		{
-			billingSupportedEvent();
-		}
+		billingSupportedEvent?.Invoke();
 	}
 
 	internal static void RaisePurchaseSucceeded(GooglePurchase purchase)
 	{
-		if (purchaseSucceededEvent != null)
-		{
-			purchaseSucceededEvent(purchase);
-		}
+		purchaseSucceededEvent?.Invoke(purchase);
 	}
 
 	internal static void RaisePurchaseFailed(string error, int response)
 	{
-		if (purchaseFailedEvent != null)
-		{
-			purchaseFailedEvent(error, response);
-		}
+		purchaseFailedEvent?.Invoke(error, response);
 	}
 
 	internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
 	{
-		if (queryInventorySucceededEvent != null)
-		{
-			queryInventorySucceededEvent(purchases, skus);
-		}
+		queryInventorySucceededEvent?.Invoke(purchases, skus);
 	}
 
 	internal static void RaiseConsumePurchaseSucceeded(GooglePurchase purchase)
 	{
-		if (consumePurchaseSucceededEvent != null)
-		{
-			consumePurchaseSucceededEvent(purchase);
-		}
+		consumePurchaseSucceededEvent?.Invoke(purchase);
 	}
 
 	internal static void RaiseConsumePurchaseFailed(string error)
 	{
-		if (consumePurchaseFailedEvent != null)
-		{
-			consumePurchaseFailedEvent(error);
-		}
+		consumePurchaseFailedEvent?.Invoke(error);
 	}
 }
 #pragma warning restore 0067

@@ -17,26 +17,17 @@ public static class TwitterManager
 
 	internal static void RaiseLoginSucceeded(string username)
 	{
-		if (loginSucceededEvent != null)
-		{
-			loginSucceededEvent(username);
-		}
+		loginSucceededEvent?.Invoke(username);
 	}
 
 	internal static void RaiseRequestDidFinish(object result)
 	{
-		if (requestDidFinishEvent != null)
-		{
-			requestDidFinishEvent(result);
-		}
+		requestDidFinishEvent?.Invoke(result);
 	}
 
 	internal static void RaiseRequestDidFail(string error)
 	{
-		if (requestDidFailEvent != null)
-		{
-			requestDidFailEvent(error);
-		}
+		requestDidFailEvent?.Invoke(error);
 	}
 }
 #pragma warning restore 0067
