@@ -65,7 +65,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get { return EngineHost.FrameTime; } }
 		public static float time { get { return EngineHost.frameCount * EngineHost.FrameTime; } }
-		public static int frameCount { get { return EngineHost.frameCount; } }
 	}
 
 	public enum KeyCode
@@ -240,7 +239,6 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void SetInt(string key, int value) { Values[key] = "" + value; }
 		public static void SetFloat(string key, float value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { Values[key] = value; }
