@@ -18,6 +18,8 @@ public abstract class Game : IDisposable
 	static Game()
 	{
 		Scenes.Register();
+		// The store's catalogue first, as every screen does: it makes the one billing manager.
+		Assert.NotEmpty(Store.Items);
 	}
 
 	protected Game()
