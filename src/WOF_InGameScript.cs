@@ -885,6 +885,7 @@ public class WOF_InGameScript : MonoBehaviour {
                             }
 
                             showPlotHint();
+                            Settings.get().isPlotHintActive = true;
                         }
                         else
                         {
@@ -1327,6 +1328,7 @@ public class WOF_InGameScript : MonoBehaviour {
             return;
         }
         isInGameLayerOpen = false;
+        CancelInvoke("checkWordCorrectCondition");
         soundManager.PlayAudio(SoundManager.PLAY_LIST.BUTTON_TAP);
         answerComperStr = string.Empty;
         AnswerTilesManager_Script.resetAnswerTile();

@@ -1,0 +1,110 @@
+using UnityEngine;
+using Xunit;
+
+public class HintTests : Game
+{
+	static readonly Color Green = new Color(0.08f, 0.73f, 0.145f);
+
+	[Fact]
+	public void RevealAsksOnceThenPlacesAFrozenGreenLetterKeptForTheQuestion()
+	{
+		PlayToWall();
+		OpenLayer();
+		Tap("RevealHintButton");
+		Assert.Equal("Reveal a Letter", Etcetera.PendingAlert.title);
+		Assert.Equal(500, Player.numCoinHints);
+		Answer("Yes");
+		Assert.Equal(440, Player.numCoinHints);
+		Assert.Equal("DA........", AnswerRow());
+		AnswerTileScript revealed = Find("ansTiles1").GetComponent<AnswerTileScript>();
+		Assert.True(revealed.bIsFreezed);
+		Assert.Equal(Green, revealed.GetComponentInChildren<UILabel>().color);
+		Tap("ansTiles1");
+		Assert.Equal("DA........", AnswerRow());
+
+		Tap("RevealHintButton");
+		Assert.Null(Etcetera.PendingAlert);
+		Assert.Equal(380, Player.numCoinHints);
+		Assert.Equal("DAR.......", AnswerRow());
+
+		Wait(1f);
+		Tap("PauseButton");
+		OpenLayer();
+		Assert.Equal("DAR.......", AnswerRow());
+		Assert.Equal(Green, Find("ansTiles2").GetComponentInChildren<UILabel>().color);
+
+		Player.numCoinHints = 59;
+		Tap("RevealHintButton");
+		Assert.Null(Etcetera.PendingAlert);
+		Assert.NotNull(Find("Store"));
+		Assert.Equal(59, Player.numCoinHints);
+		Assert.Equal("DAR.......", AnswerRow());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ThePlotHintCostsSixtyOnceAndIsFreeUntilTheNextRightAnswer()
+	{
+		PlayToWall();
+		OpenLayer();
+		Tap("PlotHintButton");
+		Assert.Equal("Hint", Etcetera.PendingAlert.title);
+		Answer("Yes");
+		Assert.Equal(440, Player.numCoinHints);
+		Assert.StartsWith("An armoured dark lord", Text("HintPopup/Label"));
+		Assert.Null(Find("PlotHintButton"));
+		Assert.Null(Find("QusGrid"));
+		Wait(0.9f);
+		Assert.Equal(-512f, Find("HintPopup").transform.localPosition.y);
+		Tap("PlotHintClosedButton");
+		Assert.NotNull(Find("PlotHintButton"));
+		Assert.NotNull(Find("QusGrid"));
+		Wait(0.6f);
+		Assert.Equal(-960f, Find("HintPopup").transform.localPosition.y);
+
+		Tap("PlotHintButton");
+		Assert.Null(Etcetera.PendingAlert);
+		Assert.Equal(440, Player.numCoinHints);
+		Assert.NotNull(Find("HintPopup/Label"));
+		Tap("PlotHintClosedButton");
+
+		Spell("ARTHVADER");
+		Wait(4f);
+		Tap("Next_Button");
+		Wait(3f);
+		OpenLayer();
+		Tap("PlotHintButton");
+		Assert.Equal(444 - 60, Player.numCoinHints);
+		Assert.StartsWith("A recently deceased couple", Text("HintPopup/Label"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TappingThePictureZoomsInWithTheZoomHintsAndASecondTapZoomsBack()
+	{
+		PlayToWall();
+		OpenLayer();
+		Wait(1f);
+		Transform picture = Find("ActorImageContainer").transform;
+		Transform firstTile = Find("ansTiles0").transform;
+		float tileY = firstTile.localPosition.y;
+		Tap("ActorImageContainer");
+		Assert.Equal(new Vector3(1.2f, 1.2f, 1.2f), picture.localScale);
+		Assert.NotNull(Find("ZoomPlotHint"));
+		Assert.NotNull(Find("ZoomRevealHint"));
+		Assert.Null(Find("PlotHintButton"));
+		Assert.Null(Find("RevealHintButton"));
+		Assert.Null(Find("PauseButton"));
+		Assert.Equal(tileY - 200, firstTile.localPosition.y);
+
+		Wait(0.4f);
+		Tap("ActorImageContainer");
+		Assert.Equal(Vector3.one, picture.localScale);
+		Assert.Null(Find("ZoomPlotHint"));
+		Assert.Null(Find("ZoomRevealHint"));
+		Assert.NotNull(Find("PlotHintButton"));
+		Assert.NotNull(Find("RevealHintButton"));
+		Assert.Equal(tileY, firstTile.localPosition.y);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
