@@ -182,6 +182,8 @@ public class DFPAdHandler : MonoBehaviour
 		{
 			interstitial.Destroy();
 		}
+		// A shown ad is spent, so the next one loads for the next show.
+		RequestInterstitial();
 		if(callback!=null)
 		{
 			callback();

@@ -42,7 +42,7 @@ public class WOF_StoreScript : MonoBehaviour {
 		float dialogHeight = topPadding + bottomPadding;
 		int countItem = 0;
 		
-		bool isRemoveAds = false ;
+		bool isRemoveAds = Store.Items.Exists( i => i.Name.Equals( "RemoveAds" ) );
 		
 		foreach( StoreItem item in Store.Items )
 		{
