@@ -25,29 +25,12 @@ public class StoreItem
 	public GoogleSkuInfo GoogleSkuInfo;
 
 	/// <summary>
-	/// The sign shown for CurrencySymbol: "$" for "USD"; an unknown code is shown as it is.
+	/// The sign shown for CurrencySymbol: "$" for "USD"; another code is shown as it is.
 	/// </summary>
 	[XmlIgnore]
 	public string CurrencySymbolToString
 	{
-		get
-		{
-			switch (CurrencySymbol)
-			{
-				case "USD":
-					return "$";
-				case "EUR":
-					return "\u20AC";
-				case "GBP":
-					return "\u00A3";
-				case "INR":
-					return "\u20B9";
-				case "JPY":
-					return "\u00A5";
-				default:
-					return CurrencySymbol;
-			}
-		}
+		get { return CurrencySymbol == "USD" ? "$" : CurrencySymbol; }
 	}
 }
 

@@ -9,12 +9,6 @@ public static class AdColony
 	static readonly List<string> zones = new List<string>();
 	static readonly List<string> played = new List<string>();
 
-	/// <summary>Host/test: the zone ids configured.</summary>
-	public static IList<string> Zones
-	{
-		get { return zones.AsReadOnly(); }
-	}
-
 	/// <summary>Host/test: the zone id of every video played, in order.</summary>
 	public static IList<string> Played
 	{

@@ -82,7 +82,6 @@ namespace GoogleMobileAds.Api
 
 		public string AdUnitId { get; private set; }
 		/// <summary>The request this ad was loaded with.</summary>
-		public AdRequest Request { get; private set; }
 
 		bool loaded;
 
@@ -93,7 +92,6 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			Request = request;
 			LastRequest = request;
 			loaded = true;
 			Debug.Log("[GoogleMobileAds] Interstitial loaded: " + request);

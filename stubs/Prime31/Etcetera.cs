@@ -32,15 +32,6 @@ public static class Etcetera
 		get { return alerts.Count > 0 ? alerts[0] : null; }
 	}
 
-	/// <summary>Every unanswered alert, oldest first.</summary>
-	public static IList<Alert> PendingAlerts
-	{
-		get { return alerts.AsReadOnly(); }
-	}
-
-	/// <summary>True between ShowProgressDialog and HideProgressDialog.</summary>
-	public static bool ProgressDialogShowing { get; private set; }
-
 	public static void ShowAlert(string title, string message, string buttonTitle)
 	{
 		Show(title, message, new[] { buttonTitle }, null);
@@ -86,18 +77,15 @@ public static class Etcetera
 	public static void Reset()
 	{
 		alerts.Clear();
-		ProgressDialogShowing = false;
 	}
 
 	public static void ShowProgressDialog(string title, string message)
 	{
-		ProgressDialogShowing = true;
 		Debug.Log("[Etcetera] Progress dialog \"" + title + "\" \"" + message + "\"");
 	}
 
 	public static void HideProgressDialog()
 	{
-		ProgressDialogShowing = false;
 		Debug.Log("[Etcetera] Progress dialog hidden");
 	}
 
