@@ -52,6 +52,8 @@ public abstract class Game : IDisposable
 		FlurrySessionManager.instance.LoggedEvents.Clear();
 		Application.OpenedURLs.Clear();
 		WWW.HostMap.Clear();
+		// The partner-app list is asked of this machine, where nothing answers unless a test serves it.
+		WWW.HostMap[new Uri(AdHandler.BASE_URL).Host] = "http://127.0.0.1:9";
 		UIItemSlot.heldItem = null;
 	}
 
