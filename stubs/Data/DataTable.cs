@@ -29,9 +29,4 @@ public class DataRow
 	{
 		get { return values[column]; }
 	}
-
-	public int Count
-	{
-		get { return values.Length; }
-	}
 }
