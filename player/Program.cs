@@ -73,7 +73,7 @@ public static class Commands
 	/// <summary>The first active object whose name, or path ending, is the given name.</summary>
 	public static GameObject Find(string name)
 	{
-		return Walk().FirstOrDefault(go => go.activeInHierarchy && (go.name == name || Path(go).EndsWith("/" + name)));
+		return GameObject.Find(name);
 	}
 
 	/// <summary>Sends OnClick to the object, as a tap does, and runs one frame.</summary>
@@ -96,7 +96,12 @@ public static class Commands
 	{
 		foreach (GameObject go in Walk().Where(g => g.activeInHierarchy))
 		{
-			string line = new string(' ', 2 * (Path(go).Count(c => c == '/'))) + go.name;
+			int depth = 0;
+			for (Transform p = go.transform.parent; p != null; p = p.parent)
+			{
+				depth++;
+			}
+			string line = new string(' ', 2 * depth) + go.name;
 			UILabel label = go.GetComponent<UILabel>();
 			UISprite sprite = go.GetComponent<UISprite>();
 			UITexture texture = go.GetComponent<UITexture>();
@@ -137,10 +142,5 @@ public static class Commands
 				yield return below;
 			}
 		}
-	}
-
-	static string Path(GameObject go)
-	{
-		return go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 	}
 }

@@ -34,7 +34,6 @@ public class InvEquipment : MonoBehaviour
 		}
 		if (baseItem != null && baseItem.slot != slot) return item;
 
-		if (mItems == null || mItems.Length < (int)InvBaseItem.Slot._LastDoNotUse) mItems = new InvGameItem[(int)InvBaseItem.Slot._LastDoNotUse];
 		InvGameItem prev = mItems[(int)slot];
 		mItems[(int)slot] = item;
 
