@@ -18,7 +18,7 @@ public class WOF_JuneVideoPlayScript : MonoBehaviour {
 		
 	}
 	
-	void update () 
+	void Update () 
 	{
 		if (Input.GetKeyDown (KeyCode.Escape)) { 
 			Application.LoadLevel ("WOF_MainMenuScene");

@@ -406,6 +406,7 @@ public class WallOfFameManager: MonoBehaviour{
 				if(str1.Equals(str)){
 					obj.GetComponent<QuestionTileScript>().isEnable=true;
 					ansLabel.text=string.Empty;
+					ansObj.GetComponent<AnswerTileScript>().bIsUsed=false;
 					iTypedTilesCount--;
 
 					Util.Log("iTypedTilesCount :"+iTypedTilesCount);

@@ -14,14 +14,18 @@ public class BoardPopupSceneryTests : Game
 		{
 			Assert.NotNull(Find("Frame_" + i + "/ActorImage").GetComponent<UITexture>().mainTexture);
 		}
-		Tap("Frame_1");
-		Assert.Null(Find("Frame_1"));
+		Tap("Frame_3");
+		Assert.Null(Find("Frame_3"));
 		Wait(1f);
-		Assert.Equal("...........", AnswerRow());
-		Spell("BEETLEJUICE");
+		Assert.Equal(".....", AnswerRow());
+		Spell("SHRKE");
+		Tap("ansTiles3");
+		Tap("ansTiles4");
+		Assert.Equal("SHR..", AnswerRow());
+		Spell("EK");
 		Wait(2.5f);
-		Assert.True(Find("Frame_1").activeInHierarchy);
-		Assert.Equal("filledSlot", Find("Frame_1/TitleBg").GetComponent<UISprite>().spriteName);
+		Assert.True(Find("Frame_3").activeInHierarchy);
+		Assert.Equal("filledSlot", Find("Frame_3/TitleBg").GetComponent<UISprite>().spriteName);
 		Assert.Equal("emptySlot", Find("Frame_0/TitleBg").GetComponent<UISprite>().spriteName);
 		Tap("Frame_0");
 		Tap("PauseButton");

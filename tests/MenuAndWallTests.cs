@@ -6,13 +6,21 @@ using Xunit;
 public class MenuAndWallTests : Game
 {
 	[Fact]
-	public void TheLogoSplashPlaysTheLogoMovieThenOpensTheMainMenu()
+	public void TheLogoSplashPlaysTheLogoMovieThenOpensTheMainMenuAndTheBackKeySkipsIt()
 	{
 		Start("WOF_JuneVideoPlayScene");
 		Wait(0.1f);
 		Assert.True(Logged("PlayFullScreenMovie June_LogoSplash_SH.mp4"));
 		Assert.Equal("WOF_MainMenuScene", Application.loadedLevelName);
 		Assert.NotNull(Find("StumblingHero"));
+
+		// The back key skips the movie, and the menu still opens once.
+		Log.Clear();
+		Start("WOF_JuneVideoPlayScene");
+		Escape();
+		Wait(0.1f);
+		Assert.False(Logged("PlayFullScreenMovie"));
+		Assert.Equal(1, Log.Count(line => line == "[scene] WOF_MainMenuScene"));
 	}
 
 	[Fact]

@@ -28,6 +28,10 @@ public class ShareTests : Game
 		Assert.True(TwitterCombo.isLoggedIn());
 		Assert.Equal("Successfully posted on twitter", Etcetera.PendingAlert.message);
 		Answer("Ok");
+		File.Delete(Path.Combine(Application.persistentDataPath, JuneFacebook.Get().screenshotFilename));
+		Tap("TwitterButton");
+		Assert.Equal("Share on twitter failed.", Etcetera.PendingAlert.message);
+		Answer("Ok");
 
 		bool closed = false;
 		Messenger.AddListener("SHARE_POPUP_CLOSED", () => closed = true);

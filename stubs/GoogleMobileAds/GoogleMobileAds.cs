@@ -81,8 +81,6 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> AdLeftApplication;
 
 		public string AdUnitId { get; private set; }
-		/// <summary>The request this ad was loaded with.</summary>
-
 		bool loaded;
 
 		public InterstitialAd(string adUnitId)

@@ -1,6 +1,7 @@
 // Stand-in for the Prime31 Twitter plug-in: a plain sign-in service answering through the
 // TwitterManager events, raised synchronously from the call. Login succeeds with a user name; a
-// status post by a logged-in user finishes with the posted status as its result.
+// status post by a logged-in user finishes with the posted status as its result; one whose image
+// file is missing fails.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,23 +70,24 @@ public static class TwitterCombo
 
 	public static void postStatusUpdate(string status)
 	{
-		Post(status, "");
+		Post(status, null);
 	}
 
 	public static void postStatusUpdate(string status, string pathToImage)
 	{
-		Post(status, " with image " + pathToImage + (File.Exists(pathToImage) ? "" : " (no such file)"));
+		Post(status, pathToImage);
 	}
 
-	static void Post(string status, string imageNote)
+	static void Post(string status, string pathToImage)
 	{
-		if (!isLoggedIn())
+		string error = !isLoggedIn() ? "not logged in" : pathToImage != null && !File.Exists(pathToImage) ? "no such file " + pathToImage : null;
+		if (error != null)
 		{
-			Debug.Log("[Twitter] Not posted (not logged in): " + status);
-			TwitterManager.RaiseRequestDidFail("not logged in");
+			Debug.Log("[Twitter] Not posted (" + error + "): " + status);
+			TwitterManager.RaiseRequestDidFail(error);
 			return;
 		}
-		Debug.Log("[Twitter] Posted" + imageNote + ": " + status);
+		Debug.Log("[Twitter] Posted" + (pathToImage != null ? " with image " + pathToImage : "") + ": " + status);
 		TwitterManager.RaiseRequestDidFinish(status);
 	}
 

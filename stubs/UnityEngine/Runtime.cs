@@ -388,6 +388,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip shot)
 		{
 			OneShots.Add(shot);
+			Debug.Log("[Audio] " + name + " plays once " + shot);
 		}
 	}
 
