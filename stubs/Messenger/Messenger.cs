@@ -19,23 +19,6 @@ public static class Messenger
 		listeners[eventType] = current + handler;
 	}
 
-	public static void RemoveListener(string eventType, Action handler)
-	{
-		Action current;
-		if (listeners.TryGetValue(eventType, out current))
-		{
-			current -= handler;
-			if (current == null)
-			{
-				listeners.Remove(eventType);
-			}
-			else
-			{
-				listeners[eventType] = current;
-			}
-		}
-	}
-
 	/// <summary>Calls every listener of the event; nothing happens when there is none.</summary>
 	public static void Broadcast(string eventType)
 	{

@@ -240,19 +240,12 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void SetInt(string key, int value) { Values[key] = "" + value; }
-		public static void SetFloat(string key, float value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { Values[key] = value; }
 
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			int v;
 			return HasKey(key) && int.TryParse(Values[key], out v) ? v : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			float v;
-			return HasKey(key) && float.TryParse(Values[key], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : defaultValue;
 		}
 
 		public static string GetString(string key, string defaultValue = "")
@@ -366,7 +359,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 		public readonly List<AudioClip> OneShots = new List<AudioClip>();
 
@@ -399,7 +391,6 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
-		public Vector3 center = Vector3.zero;
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
