@@ -48,7 +48,7 @@ public class AdHandler : MonoBehaviour {
                         var json = obj as IDictionary<string, object>;
                         Util.Log("[AD_INSTALL_SNIFFER]  ERRORCODE\n" + json["errorcode"]);
                         Util.Log("[AD_INSTALL_SNIFFER]  ERRORMSG\n" + json["errormsg"]);
-                        Util.Log("[AD_INSTALL_SNIFFER]  ARRAY_OF_APPS\n" + json["apps"]);
+                        Util.Log("[AD_INSTALL_SNIFFER]  ARRAY_OF_APPS\n" + (json.ContainsKey("apps") ? json["apps"] : null));
 
                         if (json["errorcode"].Equals("0")) {
                             // The list is cleared only after a parse succeeds and errorcode equals

@@ -112,8 +112,8 @@ public class AnswerTilesManager: MonoBehaviour {
 		
 		float yy = 0;
 		
-		// With two lines the first starts half a tile height above y, so the block sits about
-		// evenly around y. Three lines use the same start, and any other count leaves yy at 0.
+		// With two lines the first starts half a tile height above y and with three a whole tile
+		// height, so the block sits about evenly around y. Any other count leaves yy at 0.
 		if(gameType == Constants.AnsTileType.BomberGameType || gameType == Constants.AnsTileType.WallOfFrameGameType)
 		{
 			if(iTotalLine ==1)
@@ -127,7 +127,7 @@ public class AnswerTilesManager: MonoBehaviour {
 			}
 			else if(iTotalLine ==3)
 			{
-				yy = y + tileBG_size_height*(float)0.5;
+				yy = y + tileBG_size_height;
 			}
 				 
 		}
@@ -298,8 +298,7 @@ public class AnswerTilesManager: MonoBehaviour {
 				Util.Log("screenWidth :"+ screenWidth);
 				Util.Log("totalWidth : "+ tileWidth);
 				
-				// Only the first two breaks centre their line here. After that loopingIndex stays
-				// where it is, and the final centring covers all remaining tiles.
+				// Each break centres the line it ends; the last line is centred below.
 				if(nExtraspaceInLine == 1)
 				{
 					// Shift that centres the line. For five 50-wide tiles, width = 5*50.5 - 0.5 =
@@ -314,7 +313,7 @@ public class AnswerTilesManager: MonoBehaviour {
 					loopingIndex = arrAnsTileGameObjWithSpesialChar.Count+1;
 					
 				}
-				else if(nExtraspaceInLine == 2)
+				else if(nExtraspaceInLine >= 2)
 				{
 					Util.Log("  else  if(bIsNextLineBracker == 2) "); 
 					

@@ -34,8 +34,12 @@ public class DFPAdHandler : MonoBehaviour
 	private void RequestInterstitial (string adUnitId)
 	{
 		Util.Log("[DFPAdHandler] RequestInterstitial  " + adUnitId);
-		// Each request builds a new ad object. Handlers are attached before LoadAd so that a fast
-		// load or failure still reaches them.
+		// Each request builds a new ad object and destroys the one it replaces. Handlers are
+		// attached before LoadAd so that a fast load or failure still reaches them.
+		if(interstitial!=null)
+		{
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd(adUnitId);
 		interstitial.AdLoaded += HandleInterstitialLoaded;
 		interstitial.AdFailedToLoad += HandleInterstitialFailedToLoad;
@@ -152,6 +156,11 @@ public class DFPAdHandler : MonoBehaviour
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
 		Util.Log("[DFPAdHandler] HandleInterstitialFailedToLoad: Failed: " + args.Message);
+		// A replaced ad was destroyed with its request; only the current one's failure counts.
+		if(sender!=interstitial)
+		{
+			return;
+		}
 		if(interstitial!=null)
 		{
 			interstitial.Destroy();

@@ -191,7 +191,7 @@ public class JuneFacebook
 
 		var image = File.ReadAllBytes(filepath);
 
-		Facebook.instance.postImage(image, "im an image posted from iOS", callback );
+		Facebook.instance.postImage(image, message, callback );
 
 	}
 

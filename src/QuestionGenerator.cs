@@ -114,7 +114,6 @@ public class QuestionGenerator
 		if(arrQuestions != null && arrQuestions.Count > 0)
 		{
 			arrQuestions.Clear();
-			arrQuestions = null;
 		}
 
 		qIndex = 0;

@@ -239,6 +239,9 @@ public class WOF_BGMoveSprite : MonoBehaviour
 
     public void ActionInOnElement()
     {
+        // A slide-out still running must not hide the pieces once they are back.
+        CancelInvoke("setInActiveMOde");
+
         // Zero-length tweens make each piece jump straight back to its last captured position
         // instead of animating.
         TweenPosition tp_clothe = m_Clothe.GetComponent<TweenPosition>();

@@ -53,6 +53,7 @@ public class WOF_FreeCoinsManager : MonoBehaviour
     private static int CHALLENGE_ID         = 5;
     private int selectedItemID              = WATCH_VIDEO_ID;
     private bool isTouchEnabled;
+    private int iCoinsInFlight;
 
     private void Start()
     {
@@ -212,6 +213,7 @@ public class WOF_FreeCoinsManager : MonoBehaviour
         {
             iCoinNumbers = iShareTWEarnCoins;
         }
+        iCoinsInFlight += iCoinNumbers;
 
         float delay = 0.0f;
         float fW = 51;
@@ -282,6 +284,7 @@ public class WOF_FreeCoinsManager : MonoBehaviour
             // The total is credited one coin at a time as each coin lands, so the label counts up
             // with the animation.
             Settings.get().numCoinHints++;
+            iCoinsInFlight--;
             m_CoinNumber.text = string.Empty + Settings.get().numCoinHints;
      }
 
@@ -304,6 +307,13 @@ public class WOF_FreeCoinsManager : MonoBehaviour
                 
             }
      }
+
+    // Coins still flying when the screen closes are credited here, since their coroutines stop
+    // with it.
+    private void OnDestroy()
+    {
+        Settings.get().numCoinHints += iCoinsInFlight;
+    }
 
     private void Update()
     {
@@ -411,7 +421,7 @@ public class WOF_FreeCoinsManager : MonoBehaviour
 
                         Etcetera.HideProgressDialog();
                         
-                        if ( _isLoginSuccess )
+                        if ( _isWritePermissions )
                         {
                            JuneFacebook.Get().ShowShareDialog( CallBackHandler );
                         }
@@ -534,7 +544,7 @@ public class WOF_FreeCoinsManager : MonoBehaviour
 
                         Etcetera.HideProgressDialog();
                         
-                        if ( _isLoginSuccess )
+                        if ( _isWritePermissions )
                         {
                             Etcetera.ShowAlert(string.Empty,
                                            "Facebook login Susseccfully.",

@@ -1267,9 +1267,9 @@ public class WOF_InGameScript : MonoBehaviour {
                     
                 }else if (ansTileObj.gameObject.GetComponent<AnswerTileScript>().bIsUsed && !ansChar.Equals(ansTileObj.gameObject.GetComponentInChildren<UILabel>().text.ToString()))
                 {
-                    // A wrong letter sits here and goes back to the grid first. Then a later tile
-                    // holding the needed letter is emptied too, so that letter is back in the grid
-                    // to be placed.
+                    // A wrong letter sits here and goes back to the grid first. Then a later unfrozen
+                    // tile holding the needed letter is emptied too, so that letter is back in the
+                    // grid to be placed.
                     updateQuestionTileStat(ansTileObj.gameObject);
                     
                     for (int j = i; j < AnswerTilesManager_Script.arrAnsTileGameObj.Count; j++)
@@ -1277,7 +1277,7 @@ public class WOF_InGameScript : MonoBehaviour {
                         Transform ansTileObj2 = AnswerTilesManager_Script.arrAnsTileGameObj[j];
                         if(ansTileObj2 != null)
                         {
-                            if (ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsUsed && !ansTileObj.gameObject.GetComponent<AnswerTileScript>().bIsFreezed
+                            if (ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsUsed && !ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsFreezed
                                 && ansChar.Equals(ansTileObj2.gameObject.GetComponentInChildren<UILabel>().text.ToString()))
                             {
                                 updateQuestionTileStat(ansTileObj2.gameObject);
@@ -1329,6 +1329,8 @@ public class WOF_InGameScript : MonoBehaviour {
         }
         isInGameLayerOpen = false;
         CancelInvoke("checkWordCorrectCondition");
+        // The layer closes with the plot hint; seVisiableInGameLayer hides the popup on reopening.
+        isHintPopupOpen = false;
         soundManager.PlayAudio(SoundManager.PLAY_LIST.BUTTON_TAP);
         answerComperStr = string.Empty;
         AnswerTilesManager_Script.resetAnswerTile();
@@ -1526,17 +1528,17 @@ public class WOF_InGameScript : MonoBehaviour {
             }
             else
             {
-                // Random.Range with int arguments excludes the upper bound, so j1 is 0 to 24 and
-                // the last letter of alphabets is never drawn. A filler is redrawn until it
-                // differs from every letter already in the string, answer letters included.
-                int j1 = Random.Range(0, 25);
+                // Random.Range with int arguments excludes the upper bound, so j1 is 0 to 25, any
+                // letter of alphabets. A filler is redrawn until it differs from every letter
+                // already in the string, answer letters included.
+                int j1 = Random.Range(0, 26);
                 bool constraint = true;
                 while (constraint)
                 {
                     string alpha = "" + alphabets[j1];
                     if (arrQusTileStr.IndexOf(alpha) != -1)
                     {
-                        j1 = Random.Range(0, 25);
+                        j1 = Random.Range(0, 26);
                     }
                     else
                     {
@@ -2111,6 +2113,17 @@ public class WOF_InGameScript : MonoBehaviour {
 
         foreach (Transform manaAnsTileObj in AnswerTilesManager_Script.arrAnsTileGameObjWithSpesialChar)
         {
+            // Null slots have no saved x, as in the loop above, so they are skipped without
+            // advancing cnt.
+            if (manaAnsTileObj == null)
+            {
+                continue;
+            }
+            // An earlier shake's tweens are removed first, so they do not pile up on the tile.
+            foreach (TweenPosition oldTween in manaAnsTileObj.GetComponents<TweenPosition>())
+            {
+                Object.Destroy(oldTween);
+            }
             float shakeW = 14f;
             float dly = 0;
             float drt = 0.15f;

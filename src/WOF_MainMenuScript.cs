@@ -142,7 +142,8 @@ public class WOF_MainMenuScript : MonoBehaviour
 		} 
 		
 		
-		if(Settings.get().isUnlimited || !isTouchEnabled)
+		// The free coin button shows with the play button, after the hero's walk-in.
+		if(Settings.get().isUnlimited || !isTouchEnabled || !m_PlayButton.activeSelf)
 		{
 			m_FreeCoinButton.SetActive(false);
 		}

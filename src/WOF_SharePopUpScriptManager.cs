@@ -97,7 +97,7 @@ public class WOF_SharePopUpScriptManager : MonoBehaviour
 						JuneFacebook.Get().ReauthorizeWithPublishPermissions(writePermissions, FacebookSessionDefaultAudience.Everyone, (isWritePermissions)=>
 						{
 							      Etcetera.HideProgressDialog();
-						    if (isLoginSuccess)
+						    if (isWritePermissions)
 						    {
 						  		JuneFacebook.Get().ShowShareDialogWithURL(strBitlyURL, CallBackHandler);
 								

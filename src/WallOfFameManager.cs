@@ -57,16 +57,15 @@ public class WallOfFameManager: MonoBehaviour{
 		UIEventListener.Get (m_PauseButton).onClick +=pauseButtontap;
 
 
-		// Questions are loaded one second later through init, not here; the copy started below
-		// runs as a coroutine and may still be waiting on WWW after Start returns.
+		// Questions are loaded one second after the database is ready, through init. The copy
+		// started below runs as a coroutine that may still be waiting on WWW after Start returns,
+		// so it schedules init itself when it has written the file.
 		if (!File.Exists (Application.persistentDataPath + "/SH_WallOfFame.db")) {
 			StartCoroutine ("MoveDb");
 		} else {
 			Database.MigrateSchemaToLatest ();
+			Invoke ("init", 1f);
 		}
-
-
-		Invoke ("init", 1f);
 	}
 	
 	private IEnumerator MoveDb () 
@@ -94,6 +93,7 @@ public class WallOfFameManager: MonoBehaviour{
 		// write the bytes to a file
 		File.WriteAllBytes(filePath, data);
 		Database.MigrateSchemaToLatest ();
+		Invoke ("init", 1f);
 	}
 
 
@@ -238,6 +238,12 @@ public class WallOfFameManager: MonoBehaviour{
 	/// object that is never read.
 	/// </summary>
 	void pauseButtontap(GameObject go){
+		// What the closed puzzle still had pending must not reach the next one: its word check,
+		// return, and the tile animations of tiles destroyed below.
+		CancelInvoke ("goToBack");
+		CancelInvoke ("checkWordCorrectCondition");
+		CancelInvoke ("correctAnimation");
+		StopAllCoroutines ();
 		isInGameLayerOpen = false;
 		currentQuestion = null;
 		answerComperStr = string.Empty;
@@ -311,13 +317,13 @@ public class WallOfFameManager: MonoBehaviour{
 			if(i<questionPopulateStr.Length){
 				onlyPopulateStr = onlyPopulateStr +  questionPopulateStr[i];
 			}else{
-				int alphaIndex = UnityEngine.Random.Range(0, 25);
+				int alphaIndex = UnityEngine.Random.Range(0, 26);
 				bool condition = true;
 				while (condition) {
 					string alpha = string.Empty + alphabets [alphaIndex];
 					int charPresenceIndex = onlyPopulateStr.IndexOf (alpha);
 					if ( charPresenceIndex !=-1) {
-						alphaIndex = UnityEngine.Random.Range (0, 25);
+						alphaIndex = UnityEngine.Random.Range (0, 26);
 					} else {
 						condition=false;
 					}
@@ -470,6 +476,8 @@ public class WallOfFameManager: MonoBehaviour{
 				Util.Log ("******** Correct ********");
 				numQuestionsDone++;
 				isCorrect = true;
+				// Marked done now: a pause before goToBack cancels it, and another frame may open.
+				arrQuestions[iCurrentQuestionIndex].isDone = true;
 				Invoke ("correctAnimation", 0.2f);
 				Invoke ("goToBack", 2f);
 			} else {
@@ -519,6 +527,15 @@ public class WallOfFameManager: MonoBehaviour{
 		// back to 0 in 0.075 s, finishing at 0.6 s.
 		int ij = 0;
 		foreach(Transform tr in AnswerTilesManager_Script.arrAnsTileGameObjWithSpesialChar){
+			// Null slots have no saved x, as in the loop above, so they are skipped without
+			// advancing ij.
+			if(tr==null){
+				continue;
+			}
+			// An earlier shake's tweens are removed first, so they do not pile up on the tile.
+			foreach(TweenPosition oldTween in tr.GetComponents<TweenPosition>()){
+				Destroy(oldTween);
+			}
 			float tweenDist=14;
 			float delay=0;
 			float aniInterval=0.15f;

@@ -203,6 +203,8 @@ public class WOF_AdsScript : MonoBehaviour
 
         soundManager.PlayAudio(SoundManager.PLAY_LIST.BUTTON_TAP);
 
+        // A walk-in still under way must not bring the stamp pose and the buttons back.
+        StopAllCoroutines();
         StartCoroutine(setHeroAnimation(0f, HeroAniType.Run));
 
         // Exit x is screenW / 2 = 480, the right edge of the layout.

@@ -32,6 +32,19 @@ public class BoardPopupSceneryTests : Game
 		Assert.NotNull(Find("Frame_0"));
 		Assert.Null(Find("InGameLayer"));
 		Assert.Equal("emptySlot", Find("Frame_0/TitleBg").GetComponent<UISprite>().spriteName);
+
+		// Paused straight after a right answer, or after a letter, only the answered frame fills.
+		Tap("Frame_5");
+		Wait(1f);
+		Spell("GOLLUM");
+		Tap("PauseButton");
+		Tap("Frame_0");
+		Wait(1f);
+		Tap("QusTile0");
+		Tap("PauseButton");
+		Wait(2.5f);
+		Assert.Equal("filledSlot", Find("Frame_5/TitleBg").GetComponent<UISprite>().spriteName);
+		Assert.Equal("emptySlot", Find("Frame_0/TitleBg").GetComponent<UISprite>().spriteName);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -75,7 +88,14 @@ public class BoardPopupSceneryTests : Game
 		Assert.NotNull(Find("BG0/GuessWho"));
 		Assert.NotNull(Find("BG0/Clothe"));
 
+		// Snapped back before a slide-out has ended, the pieces stay shown.
 		WOF_BGMoveSprite move = wall.GetComponent<WOF_BGMoveSprite>();
+		move.ActionOutOnElement(0.5f, 1f);
+		Wait(0.5f);
+		move.ActionInOnElement();
+		Wait(1.1f);
+		Assert.True(pillar.gameObject.activeInHierarchy);
+
 		move.v3_From = Vector3.zero;
 		move.v3_To = new Vector3(-960, 0, 0);
 		move.delay = 0.5f;

@@ -56,6 +56,15 @@ public class FreeCoinsScreenTests : Game
 
 		Tap("FreeCoinsClosedButton");
 		Assert.Equal("WOF_MainMenuScene", Application.loadedLevelName);
+
+		// Leaving while the coins still fly credits them all.
+		Start("WOF_FreeCoinScene");
+		Wait(0.1f);
+		Tap("0_1");
+		Wait(0.5f);
+		Escape();
+		Wait(0.1f);
+		Assert.Equal(600, Player.numCoinHints);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

@@ -43,6 +43,23 @@ public class HintTests : Game
 	}
 
 	[Fact]
+	public void ARevealLeavesALaterFrozenTileWithTheSameLetterInPlace()
+	{
+		PlayToWall();
+		OpenLayer();
+		Spell("ARTHV");
+		Tap("RevealHintButton");
+		Answer("Yes");
+		Assert.Equal("DARTHVA...", AnswerRow());
+		Tap("ansTiles1");
+		Spell("E");
+		Tap("RevealHintButton");
+		Assert.Equal("DARTHVA...", AnswerRow());
+		Assert.True(Find("ansTiles1").GetComponent<AnswerTileScript>().bIsFreezed);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void ThePlotHintCostsSixtyOnceAndIsFreeUntilTheNextRightAnswer()
 	{
 		PlayToWall();
@@ -65,6 +82,12 @@ public class HintTests : Game
 		Tap("PlotHintButton");
 		Assert.Null(Etcetera.PendingAlert);
 		Assert.Equal(440, Player.numCoinHints);
+		Assert.NotNull(Find("HintPopup/Label"));
+		// Paused with the hint open, the layer reopens with the store button and the hint at hand.
+		Tap("PauseButton");
+		OpenLayer();
+		Assert.NotNull(Find("CoinStoreButton"));
+		Tap("PlotHintButton");
 		Assert.NotNull(Find("HintPopup/Label"));
 		Tap("PlotHintClosedButton");
 

@@ -56,7 +56,9 @@ public class QuestionDatabaseTests : Game
 		generator.rightStreak = 5;
 		generator.qIndex = 2;
 		State.get().currentlyCorrectlyAnsweredQuestions = 3;
+		generator.arrQuestions.Add(generator);
 		generator.generateQuestionsForLevel(level);
+		Assert.Empty(generator.getQuestionArray());
 		Assert.Equal(new object[] { 0, 0, 0, 4, Constants.GameTypeEnum.HangmanStrip },
 			new object[] { generator.rightStreak, generator.qIndex, State.get().currentlyCorrectlyAnsweredQuestions, generator.getNumQuestions(), generator.currentGameTypeID() });
 	}

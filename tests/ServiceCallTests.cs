@@ -93,6 +93,7 @@ public class ServiceCallTests : Game
 		friends.ShowShareDialog(ok => heard.Add("share " + ok));
 		friends.CaptureScreenshot();
 		friends.PostImage("look", (error, result) => heard.Add("image " + (error ?? "posted")));
+		Assert.True(Logged("bytes): look"));
 		friends.Logout();
 		Assert.False(friends.IsSessionValid());
 		Assert.Equal(new[] { "login True", "publish True", "share True", "image posted" }, heard);

@@ -304,6 +304,11 @@ namespace UnityEngine
 			return EngineHost.StartCoroutine(this, EngineHost.Invoke(this, methodName, null) as IEnumerator);
 		}
 
+		public void StopAllCoroutines()
+		{
+			EngineHost.StopCoroutines(this);
+		}
+
 		public void Invoke(string methodName, float time)
 		{
 			EngineHost.AddInvoke(this, methodName, time);
