@@ -214,6 +214,11 @@ public class WOF_FreeCoinsManager : MonoBehaviour
             iCoinNumbers = iShareTWEarnCoins;
         }
         iCoinsInFlight += iCoinNumbers;
+        // A share offer is closed at once, so a tap while its coins still fly can't pay it again.
+        if( selectedItemID ==  SHARE_ON_FB_ID ||  selectedItemID ==  SHARE_ON_TW_ID )
+        {
+            arrIsActive[selectedItemID] = false;
+        }
 
         float delay = 0.0f;
         float fW = 51;

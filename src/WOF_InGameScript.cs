@@ -87,6 +87,7 @@ public class WOF_InGameScript : MonoBehaviour {
     int qIndex;
 
     int numQuestionsDone;
+    int iCoinsInFlight;
 
     bool isInGameLayerOpen;
 
@@ -158,6 +159,13 @@ public class WOF_InGameScript : MonoBehaviour {
 
         arrQuestions = WallOfFameQuestion.moviesForLevelId(Settings.get().currentlevelId);
         MAX_QUESTION = arrQuestions.Count;
+        // The level's last picture was solved but the level was left before it advanced (Back
+        // during the run-off, or the app closed during the video), so the level end resumes.
+        if (iCurrentQuestionIndex >= MAX_QUESTION)
+        {
+            GoToVideoPlayScene();
+            return;
+        }
 
         v3_HeroPos = m_StumblingHero.transform.localPosition;
 
@@ -449,9 +457,9 @@ public class WOF_InGameScript : MonoBehaviour {
         
         currentQuestion = getQuestionFromIndex(iCurrentQuestionIndex);
   
-        // Reveals are seeded from the question only when none are set, then read back from
-        // storage. This keeps letters already revealed for this question.
-        if (Settings.get().arrRevealChar == null)
+        // Reveals are seeded from the question only when none are set or stored, then read back
+        // from storage. This keeps letters already revealed for this question, after a restart too.
+        if (Settings.get().arrRevealChar == null && Settings.get().GetRevealChar().Length == 0)
         {
             Settings.get().SetRevealChar(currentQuestion.arrRevealChar);
         }
@@ -1064,8 +1072,9 @@ public class WOF_InGameScript : MonoBehaviour {
 				Object.Destroy(uiEventListener);
 			}
 			
-			// PlotHintClosedButtonTapped removes itself first, so each open of the popup has one
-			// handler.
+			// PlotHintClosedButtonTapped removes itself, but a pause closes the popup without it, so
+			// it is removed here too and each open of the popup has one handler.
+			UIEventListener.Get(HintClosedButton.gameObject).onClick -= PlotHintClosedButtonTapped;
 			UIEventListener.Get(HintClosedButton.gameObject).onClick += PlotHintClosedButtonTapped;
 
         }
@@ -1303,6 +1312,18 @@ public class WOF_InGameScript : MonoBehaviour {
                 }
                 else
                 {
+                    // A later unfrozen tile holding the needed letter is emptied first, as above, so
+                    // that letter is back in the grid to be placed here.
+                    for (int j = i + 1; j < AnswerTilesManager_Script.arrAnsTileGameObj.Count; j++)
+                    {
+                        Transform ansTileObj2 = AnswerTilesManager_Script.arrAnsTileGameObj[j];
+                        if (ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsUsed && !ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsFreezed
+                            && ansChar.Equals(ansTileObj2.gameObject.GetComponentInChildren<UILabel>().text.ToString()))
+                        {
+                            updateQuestionTileStat(ansTileObj2.gameObject);
+                            break;
+                        }
+                    }
                     foreach (GameObject qusTileObj in arrQusTileGameObj)
                     {
                         if (qusTileObj.gameObject.activeInHierarchy && qusTileObj.GetComponent<QuestionTileScript>().isEnable
@@ -1860,7 +1881,7 @@ public class WOF_InGameScript : MonoBehaviour {
             dly += 0.08f;
         }
 
-        if (numQuestionsDone == MAX_QUESTION)
+        if (Settings.get().currentQuestionIndex == MAX_QUESTION)
         {
             yield return new WaitForSeconds(dly + 0.1f);
             AnswerTilesManager_Script.inVisiableAnswerTile();
@@ -1889,7 +1910,7 @@ public class WOF_InGameScript : MonoBehaviour {
         // One row of 4 coins for a normal answer, and 4 rows (16 coins) on the level's last
         // picture. Each coin adds one to numCoinHints when its animation ends.
         int numCoinLines = (1);
-        if (numQuestionsDone == MAX_QUESTION)
+        if (Settings.get().currentQuestionIndex == MAX_QUESTION)
         {
             numCoinLines = 4;
         }
@@ -1899,7 +1920,7 @@ public class WOF_InGameScript : MonoBehaviour {
         startX = startX * -0.5f;
         float startY = 0;
 
-        if (numQuestionsDone == MAX_QUESTION)
+        if (Settings.get().currentQuestionIndex == MAX_QUESTION)
         {
             startY = -120;
         }
@@ -1908,6 +1929,7 @@ public class WOF_InGameScript : MonoBehaviour {
             startY = m_QusGrid.transform.localPosition.y;
         }
         float dly = 0;
+        iCoinsInFlight += numCoinLines * numCoinColoum;
 
         for (int i = 0; i < numCoinLines; i++)
         {
@@ -2053,7 +2075,15 @@ public class WOF_InGameScript : MonoBehaviour {
         Object.Destroy(go);
 
         Settings.get().numCoinHints++;
+        iCoinsInFlight--;
         updateCoinCount();
+    }
+
+    // Coins still flying when the scene changes (Back after the level's last picture) are credited
+    // here, since their coroutines stop with it.
+    void OnDestroy()
+    {
+        Settings.get().numCoinHints += iCoinsInFlight;
     }
 
     void goToBack()

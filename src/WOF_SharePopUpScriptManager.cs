@@ -30,6 +30,8 @@ public class WOF_SharePopUpScriptManager : MonoBehaviour
 
 	public  void ShowSharePopup(string bitlyURL)
 	{
+		// A popup reopened while the last close still slides down must not be hidden by it.
+		StopAllCoroutines();
 		isMove = true;
 		tr_Container = transform;
 		strBitlyURL = bitlyURL;

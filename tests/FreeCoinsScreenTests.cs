@@ -24,7 +24,9 @@ public class FreeCoinsScreenTests : Game
 		Assert.Single(AdColony.Played);
 
 		Tap("1_2");
-		Wait(2.2f);
+		Wait(0.5f);
+		Tap("1_2");
+		Wait(1.7f);
 		Assert.Equal(550, Player.numCoinHints);
 		Assert.True(Find("1_2/Claimed").activeSelf);
 		Assert.Null(Find("1_2/Quantity"));

@@ -29,16 +29,27 @@ public class HintTests : Game
 
 		Wait(1f);
 		Tap("PauseButton");
+		// The app restarts: the reveals are read back from storage, and the first reveal asks again.
+		Settings.sharedObject = null;
+		PlayToWall();
 		OpenLayer();
 		Assert.Equal("DAR.......", AnswerRow());
 		Assert.Equal(Green, Find("ansTiles2").GetComponentInChildren<UILabel>().color);
+
+		// The needed T sits in a later tile, past a letter sent back: it is brought here.
+		Spell("HT");
+		Tap("ansTiles3");
+		Tap("RevealHintButton");
+		Answer("Yes");
+		Assert.Equal("DART......", AnswerRow());
+		Assert.True(Find("ansTiles3").GetComponent<AnswerTileScript>().bIsFreezed);
 
 		Player.numCoinHints = 59;
 		Tap("RevealHintButton");
 		Assert.Null(Etcetera.PendingAlert);
 		Assert.NotNull(Find("Store"));
 		Assert.Equal(59, Player.numCoinHints);
-		Assert.Equal("DAR.......", AnswerRow());
+		Assert.Equal("DART......", AnswerRow());
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -87,9 +98,15 @@ public class HintTests : Game
 		Tap("PauseButton");
 		OpenLayer();
 		Assert.NotNull(Find("CoinStoreButton"));
-		Tap("PlotHintButton");
+		Wait(1f);
+		float tileY = Find("ansTiles0").transform.localPosition.y;
+		Tap("ActorImageContainer");
+		Tap("ZoomPlotHint");
 		Assert.NotNull(Find("HintPopup/Label"));
 		Tap("PlotHintClosedButton");
+		Wait(0.4f);
+		Tap("ActorImageContainer");
+		Assert.Equal(tileY, Find("ansTiles0").transform.localPosition.y);
 
 		Spell("ARTHVADER");
 		Wait(4f);

@@ -10,7 +10,7 @@ public class LevelEndTests : Game
 	{
 		OpenLayer();
 		Spell(letters);
-		Wait(4f);
+		Wait(6f);
 		Tap("Next_Button");
 	}
 
@@ -34,6 +34,26 @@ public class LevelEndTests : Game
 		Escape();
 		Wait(0.1f);
 		Assert.Equal("WOF_MainMenuScene", Application.loadedLevelName);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void BackAfterTheLastPictureKeepsAllSixteenCoinsAndPlayResumesTheLevelEnd()
+	{
+		Player.currentQuestionIndex = 5;
+		PlayToWall();
+		OpenLayer();
+		Spell("GOLLUM");
+		Wait(1.5f);
+		Escape();
+		Wait(0.6f);
+		Tap("BackButton");
+		Assert.Equal("WOF_MainMenuScene", Application.loadedLevelName);
+		Assert.Equal(516, Player.numCoinHints);
+		Wait(2.5f);
+		Tap("PlayButton");
+		Wait(3f);
+		Assert.True(Logged("[scene] WOF_VideoPlayScene"));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

@@ -42,6 +42,15 @@ public class ShareTests : Game
 		Assert.NotNull(Find("QusGrid"));
 		Wait(0.6f);
 		Assert.Null(Find("SharePopUp"));
+
+		// Reopened while the last close still slides down, it stays open.
+		Tap("ShareButton");
+		Wait(0.6f);
+		Tap("ShareClosedButton");
+		Wait(0.2f);
+		Tap("ShareButton");
+		Wait(0.6f);
+		Assert.NotNull(Find("SharePopUp"));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }
