@@ -199,10 +199,7 @@ public class WOF_InGameScript : MonoBehaviour {
         float _diff = _ratio - 0.5625f;
 
         Util.Log("diff : > "+_diff);
-        Vector3 v3_QusGrid = new Vector3(0, 0, 0);
-        Vector3 v3_ShareButton = new Vector3(0, 0, 0);
-
-        v3_QusGrid = m_QusGrid.transform.localPosition;
+        Vector3 v3_QusGrid = m_QusGrid.transform.localPosition;
         m_QusGrid.transform.localPosition = new Vector3(v3_QusGrid.x + (v3_QusGrid.x * _diff), v3_QusGrid.y - (v3_QusGrid.y * (_diff * 0.4f)), m_QusGrid.transform.localPosition.z);
 
         m_QusGrid.GetComponent<UIGrid>().cellWidth = m_QusGrid.GetComponent<UIGrid>().cellWidth + (m_QusGrid.GetComponent<UIGrid>().cellWidth * _diff);
@@ -395,7 +392,7 @@ public class WOF_InGameScript : MonoBehaviour {
         m_BackButtonGoToMainMenu.gameObject.SetActive(false);
 
         Invoke("openInGameLayOut", 1.5f);
-        moveStumblingHeroDown(0.5f, 1.0f);
+        fadeOutStumblingHero(0.5f, 1.0f);
     }
 
 
@@ -437,7 +434,7 @@ public class WOF_InGameScript : MonoBehaviour {
         Invoke("seVisiableInGameLayer", dlyX + drtX);
     }
 
-	private void moveStumblingHeroDown(float dly, float drt)
+	private void fadeOutStumblingHero(float dly, float drt)
 	{
 		TweenAlpha tAlpha = m_StumblingHero.GetComponent<TweenAlpha>();
 		tAlpha.Reset();
@@ -448,7 +445,7 @@ public class WOF_InGameScript : MonoBehaviour {
 		tAlpha.delay = dly;
 		tAlpha.duration = drt;
 		tAlpha.PlayForward();
-	} // func: moveStumblingHeroDown
+	} // func: fadeOutStumblingHero
 
     void seVisiableInGameLayer()
     {
@@ -718,7 +715,7 @@ public class WOF_InGameScript : MonoBehaviour {
     /// </summary>
     private WallOfFameQuestion getQuestion()
     {
-        WallOfFameQuestion question = arrQuestions[(qIndex)];
+        WallOfFameQuestion question = arrQuestions[qIndex];
         qIndex++;
         if (qIndex >= arrQuestions.Count)
         {
@@ -729,9 +726,7 @@ public class WOF_InGameScript : MonoBehaviour {
 
     WallOfFameQuestion getQuestionFromIndex(int index)
     {
-        WallOfFameQuestion question = arrQuestions[(index)];
-
-        return question;
+        return arrQuestions[index];
     }
 
     void checkAnswerStatus()
@@ -1147,7 +1142,6 @@ public class WOF_InGameScript : MonoBehaviour {
         {
             string title = "Reveal a Letter";
             string msg = "Reveal some letter of the answer. Cost : 60 Coins";
-            bool isWithNoCancelAlert = true;
 
             if (LocalStorage.Instance.GetBool(Constants.SHOW_REVEAL_HINT_CONFIRMATION_ALERT) && !Settings.get().isUnlimited)
             {
@@ -1269,12 +1263,12 @@ public class WOF_InGameScript : MonoBehaviour {
             if (!(ansTileObj.gameObject.GetComponent<AnswerTileScript>().bIsFreezed))
             {
                 ansChar = answerComperStr[i].ToString();
-                if (ansTileObj.gameObject.GetComponent<AnswerTileScript>().bIsUsed && ansChar.Equals(ansTileObj.gameObject.GetComponentInChildren<UILabel>().text.ToString()))
+                if (ansTileObj.gameObject.GetComponent<AnswerTileScript>().bIsUsed && ansChar.Equals(ansTileObj.gameObject.GetComponentInChildren<UILabel>().text))
                 {
                     i++;
                     continue;
                     
-                }else if (ansTileObj.gameObject.GetComponent<AnswerTileScript>().bIsUsed && !ansChar.Equals(ansTileObj.gameObject.GetComponentInChildren<UILabel>().text.ToString()))
+                }else if (ansTileObj.gameObject.GetComponent<AnswerTileScript>().bIsUsed && !ansChar.Equals(ansTileObj.gameObject.GetComponentInChildren<UILabel>().text))
                 {
                     // A wrong letter sits here and goes back to the grid first. Then a later unfrozen
                     // tile holding the needed letter is emptied too, so that letter is back in the
@@ -1287,7 +1281,7 @@ public class WOF_InGameScript : MonoBehaviour {
                         if(ansTileObj2 != null)
                         {
                             if (ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsUsed && !ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsFreezed
-                                && ansChar.Equals(ansTileObj2.gameObject.GetComponentInChildren<UILabel>().text.ToString()))
+                                && ansChar.Equals(ansTileObj2.gameObject.GetComponentInChildren<UILabel>().text))
                             {
                                 updateQuestionTileStat(ansTileObj2.gameObject);
                                 break;
@@ -1299,7 +1293,7 @@ public class WOF_InGameScript : MonoBehaviour {
                     foreach (GameObject qusTileObj2 in arrQusTileGameObj)
                     {
                         if (qusTileObj2.gameObject.activeInHierarchy && qusTileObj2.GetComponent<QuestionTileScript>().isEnable
-                            && ansChar.Equals(qusTileObj2.GetComponentInChildren<UILabel>().text.ToString()))
+                            && ansChar.Equals(qusTileObj2.GetComponentInChildren<UILabel>().text))
                         {
                             // isFreezed makes updateAnswerTileStat freeze the tile it fills. Every
                             // earlier tile is used or frozen, so the first free tile is this
@@ -1318,7 +1312,7 @@ public class WOF_InGameScript : MonoBehaviour {
                     {
                         Transform ansTileObj2 = AnswerTilesManager_Script.arrAnsTileGameObj[j];
                         if (ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsUsed && !ansTileObj2.gameObject.GetComponent<AnswerTileScript>().bIsFreezed
-                            && ansChar.Equals(ansTileObj2.gameObject.GetComponentInChildren<UILabel>().text.ToString()))
+                            && ansChar.Equals(ansTileObj2.gameObject.GetComponentInChildren<UILabel>().text))
                         {
                             updateQuestionTileStat(ansTileObj2.gameObject);
                             break;
@@ -1327,7 +1321,7 @@ public class WOF_InGameScript : MonoBehaviour {
                     foreach (GameObject qusTileObj in arrQusTileGameObj)
                     {
                         if (qusTileObj.gameObject.activeInHierarchy && qusTileObj.GetComponent<QuestionTileScript>().isEnable
-                            && ansChar.Equals(qusTileObj.GetComponentInChildren<UILabel>().text.ToString()))
+                            && ansChar.Equals(qusTileObj.GetComponentInChildren<UILabel>().text))
                         {
                             isFreezed = true;
 
@@ -1362,7 +1356,7 @@ public class WOF_InGameScript : MonoBehaviour {
         m_StumblingHero.transform.localPosition = v3_HeroPos;
 
         // A zero-length 1→1 tween restores full opacity, undoing the fade from
-        // moveStumblingHeroDown.
+        // fadeOutStumblingHero.
         TweenAlpha tAlpha = m_StumblingHero.GetComponent<TweenAlpha>();
         tAlpha.Reset();
         tAlpha.method = UITweener.Method.Linear;
@@ -1462,8 +1456,7 @@ public class WOF_InGameScript : MonoBehaviour {
             hideQusTile();
         }
         else {
-            string str = currentQuestion.answer.ToUpper();                        
-            populateQuestionTiles(str);
+            populateQuestionTiles(currentQuestion.answer.ToUpper());
         }
     }
 
@@ -1654,8 +1647,7 @@ public class WOF_InGameScript : MonoBehaviour {
 
     string removeSpace(string inStr)
     {
-        string clearString = inStr.Replace(" ", string.Empty);
-        return clearString;
+        return inStr.Replace(" ", string.Empty);
     }
 
     /// <summary>
@@ -1772,8 +1764,7 @@ public class WOF_InGameScript : MonoBehaviour {
 
                             ansTileObj.GetComponent<AnswerTileScript>().bIsFreezed = true;
                             ansTileObj.gameObject.GetComponentInChildren<UISprite>().spriteName = "answerTile";
-                            UILabel ansLb = ansTileObj.gameObject.GetComponentInChildren<UILabel>();
-                            ansLb.color = new Color(0.08f, 0.73f, 0.145f);
+                            ansLbl.color = new Color(0.08f, 0.73f, 0.145f);
                             Settings.get().arrRevealChar[i] = labelText[0];
                             Settings.get().SetRevealChar(Settings.get().arrRevealChar);
                             Util.Log(" [ -------- > ] iAnsTileIndex " + i);
@@ -1825,8 +1816,7 @@ public class WOF_InGameScript : MonoBehaviour {
                 // shifts made by ZoomOutTap.
                 if(!isZoomOut)
                 {
-                    GameObject go = null;
-                    clickedOnImageZoom(go);
+                    clickedOnImageZoom(null);
                 }
                 m_PauseButton.SetActive(false);
                 m_PlotHintButton.SetActive(false);
@@ -1909,7 +1899,7 @@ public class WOF_InGameScript : MonoBehaviour {
 
         // One row of 4 coins for a normal answer, and 4 rows (16 coins) on the level's last
         // picture. Each coin adds one to numCoinHints when its animation ends.
-        int numCoinLines = (1);
+        int numCoinLines = 1;
         if (Settings.get().currentQuestionIndex == MAX_QUESTION)
         {
             numCoinLines = 4;
@@ -1937,7 +1927,7 @@ public class WOF_InGameScript : MonoBehaviour {
             {
                 // Coins start 0.25 s apart in reading order, so the 16th starts at 3.75 s.
                 dly = 0.25f * (j + (i * numCoinColoum));
-                Transform CoinObj = (Instantiate(m_Coin_Prefab.transform) as Transform);
+                Transform CoinObj = Instantiate(m_Coin_Prefab.transform) as Transform;
                 CoinObj.transform.parent = m_InGameLayer.transform;
                 CoinObj.localPosition = new Vector3(startX, startY, -10);
                 CoinObj.localScale = new Vector3(coinWidth, coinHeight, 0);
@@ -1965,9 +1955,9 @@ public class WOF_InGameScript : MonoBehaviour {
         Transform WinLineBGObj = m_WinLinePopup.transform.FindChild("Bg");
         WinLineBGObj.gameObject.SetActive(true);
 
-        Transform musicAnchorTrans = m_WinLinePopup.transform.FindChild("Label");
+        Transform winLineLabelTrans = m_WinLinePopup.transform.FindChild("Label");
 
-        UILabel winLineLbl = musicAnchorTrans.gameObject.GetComponent<UILabel>();
+        UILabel winLineLbl = winLineLabelTrans.gameObject.GetComponent<UILabel>();
 
         if (currentQuestion.winLine != null && currentQuestion.winLine.Length > 0)
         {
@@ -1986,7 +1976,7 @@ public class WOF_InGameScript : MonoBehaviour {
         Util.Log(" Screen.dpi : " + Screen.dpi);
         Util.Log(" label.lineWidth : " + winLineLbl.lineWidth);
 
-        musicAnchorTrans.localPosition = new Vector3(musicAnchorTrans.localPosition.x, 0, musicAnchorTrans.localPosition.z);
+        winLineLabelTrans.localPosition = new Vector3(winLineLabelTrans.localPosition.x, 0, winLineLabelTrans.localPosition.z);
 
         UISprite WinLineSprite = m_WinLinePopup.gameObject.GetComponentInChildren<UISprite>();
 
@@ -2014,7 +2004,7 @@ public class WOF_InGameScript : MonoBehaviour {
         }
         UIEventListener.Get(WinLineNextButtonTrans.gameObject).onClick += ContinueButtonTpped;
 
-        WinLineBGObj.localScale = new Vector3(WinLineBGObj.localScale.x, 240, musicAnchorTrans.localPosition.z);
+        WinLineBGObj.localScale = new Vector3(WinLineBGObj.localScale.x, 240, winLineLabelTrans.localPosition.z);
 
         if (m_CoinStoreButton.activeInHierarchy)
         { 
@@ -2089,8 +2079,7 @@ public class WOF_InGameScript : MonoBehaviour {
     void goToBack()
     {
         CancelInvoke("goToBack");
-        GameObject go = null;
-        pauseButtontap(go);
+        pauseButtontap(null);
     }
 
     IEnumerator showTileAni(float delay, GameObject go, bool isSetColor)
@@ -2215,8 +2204,7 @@ public class WOF_InGameScript : MonoBehaviour {
 
     private void showInAppPurchasePopup()
     {
-		GameObject go = null;
-		CoinStoreButtonTap (go);
+		CoinStoreButtonTap (null);
     }
 
     private void InAppPurchaseClosed()
@@ -2259,8 +2247,6 @@ public class WOF_InGameScript : MonoBehaviour {
     private void GameCompleted()
     {
         m_GameCompletedScreen.SetActive(true);
-
-        Transform musicAnchorTrans = m_GameCompletedScreen.transform.FindChild("m_GameCompletedScreen");    
     }
 
     private void QusGridInAnimation(float dly, float drt)
