@@ -54,8 +54,6 @@ public class AnswerTilesManager: MonoBehaviour {
 		
 		iTypedTilesCount = 0;
 		
-		int iGaps = 0;
-		
 		if(gameType == Constants.AnsTileType.BomberGameType)
 		{
 			tileBG_size_width = 30; 
@@ -75,11 +73,7 @@ public class AnswerTilesManager: MonoBehaviour {
 		// The gap is 1% of the tile width, e.g. 0.5 for 50-wide tiles.
 		float gap = tileBG_size_width*(float)0.01;
 		
-		float W = 0;
-			W = tileBG_size_width + gap*8; 
-		
 		float tileWidth = 0;
-		float tileWidth1 = 0;
 		
 		bool isSepcialChar 		= false;
 		iTagCount = 0;
@@ -146,7 +140,7 @@ public class AnswerTilesManager: MonoBehaviour {
 		}
 		
 		
-		int iSpecialCharCount = 0;
+		int iLetterTileCount = 0;
 		
 		// Walks the encoded string. '$' is a blank slot, '*' is a line break, '#' places a dash
 		// tile and then breaks the line. The listed punctuation is dropped without a slot, and
@@ -202,15 +196,15 @@ public class AnswerTilesManager: MonoBehaviour {
 				arrAnsTileGameObjWithSpesialChar.Add(_ansTile);
 			
 				// arrRevealChar is read by letter-tile index, not string index, because markers
-				// and punctuation don't advance iSpecialCharCount. The comparison is against the
+				// and punctuation don't advance iLetterTileCount. The comparison is against the
 				// upper-cased letter and is case-sensitive, so an entry only reveals a tile when
 				// it is upper case.
-				if(Settings.get().arrRevealChar.Length > iSpecialCharCount)
+				if(Settings.get().arrRevealChar.Length > iLetterTileCount)
 				{ 
-						strForSkip = "" +Settings.get().arrRevealChar[iSpecialCharCount];
+						strForSkip = "" +Settings.get().arrRevealChar[iLetterTileCount];
 				}
 				
-				iSpecialCharCount++;
+				iLetterTileCount++;
 				
 				if(strForSkip != null && singleWord.Equals(strForSkip) )
 				{
@@ -243,7 +237,6 @@ public class AnswerTilesManager: MonoBehaviour {
 					xx+= tileBG_size_width + gap;
 					tileWidth  += tileBG_size_width+ gap;
 					
-					iGaps++;
 				}
 				else if(singleWord.Equals("*"))
 				{
@@ -363,7 +356,6 @@ public class AnswerTilesManager: MonoBehaviour {
 	void ansTileShitfXBy(int shhiftInX , int iFrom , int iTo)
 	{
 		Util.Log("shhiftInX : "+shhiftInX);
-		int notifire1 = 0;
 		
 		for(int j = iFrom;j <= iTo ;j++)
 		{

@@ -88,8 +88,7 @@ public class WallOfFameManager: MonoBehaviour{
 			data = File.ReadAllBytes(filePath);
 		}
 		
-		string replaceLocation = Application.persistentDataPath + "/SH_WallOfFame.db";
-		filePath = replaceLocation;
+		filePath = Application.persistentDataPath + "/SH_WallOfFame.db";
 		// write the bytes to a file
 		File.WriteAllBytes(filePath, data);
 		Database.MigrateSchemaToLatest ();
@@ -184,8 +183,7 @@ public class WallOfFameManager: MonoBehaviour{
 
 	private WallOfFameQuestion getQuestionFromIndex(int index){
 
-		WallOfFameQuestion question= arrQuestions[index];
-		return question;
+		return arrQuestions[index];
 	}
 	
 	private void setBg(){
@@ -217,7 +215,7 @@ public class WallOfFameManager: MonoBehaviour{
 		string[] frameRawName = selectedFrame.name.Split(seperator);
 		
 
-		iCurrentQuestionIndex=int.Parse(frameRawName[1].ToString());
+		iCurrentQuestionIndex=int.Parse(frameRawName[1]);
 		currentQuestion=getQuestionFromIndex(iCurrentQuestionIndex);
 
 		m_InGameLayer.SetActive (true);
@@ -471,18 +469,15 @@ public class WallOfFameManager: MonoBehaviour{
 			Util.Log("strTypedAnswer :"+strTypedAnswer);
 			Util.Log("answerComperStr :"+answerComperStr);
 
-			bool isCorrect;	
 			if (strTypedAnswer.Equals (answerComperStr)) {
 				Util.Log ("******** Correct ********");
 				numQuestionsDone++;
-				isCorrect = true;
 				// Marked done now: a pause before goToBack cancels it, and another frame may open.
 				arrQuestions[iCurrentQuestionIndex].isDone = true;
 				Invoke ("correctAnimation", 0.2f);
 				Invoke ("goToBack", 2f);
 			} else {
 				Util.Log ("******** Wrong ********");
-				isCorrect = false;
 				inCorrectAnimation ();
 			}
 		}
@@ -505,8 +500,7 @@ public class WallOfFameManager: MonoBehaviour{
 		CancelInvoke ("goToBack");
 		// Marked done before returning so checkAndSetTitleBg shows this frame's slot as filled.
 		arrQuestions[iCurrentQuestionIndex].isDone = true;
-		GameObject go=null;
-		pauseButtontap(go);
+		pauseButtontap(null);
 	}
 
 
