@@ -85,9 +85,7 @@ public class DFPAdHandler : MonoBehaviour
 		}
 
 		Util.Log("RequestBuilder : " + adRequestBuilder);
-		AdRequest request = adRequestBuilder.Build();
-	
-		return request;
+		return adRequestBuilder.Build();
 	}
 
 	public void ShowInterstitial(Action action)

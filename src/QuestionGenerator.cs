@@ -54,8 +54,6 @@ public class QuestionGenerator
 		resetQuestionArray ();
 
 		Constants.GameTypeEnum gameTypeID = currentLevel.GameTypeID;
-		int groupID = currentLevel.GameGroupID;
-		int numQuestionsInLevel = currentLevel.GameTotalQs;
 		
 		switch (gameTypeID) {
 		

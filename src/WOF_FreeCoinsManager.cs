@@ -156,10 +156,10 @@ public class WOF_FreeCoinsManager : MonoBehaviour
 			i++;
         }
 
-		UIGrid grid1 = m_FreeCoinsItemGrid.GetComponent<UIGrid>();
-		grid1.repositionNow = true;
+		UIGrid grid = m_FreeCoinsItemGrid.GetComponent<UIGrid>();
+		grid.repositionNow = true;
 		
-		float iCellHeight = grid1.cellHeight;
+		float iCellHeight = grid.cellHeight;
 		// Places the grid so the list sits centred below a header of height fHeader. Example:
 		// cellHeight 100, 5 items gives 50*4 = 200, minus 50 = 150, plus 40 = 190.
 		float fPosition = (iCellHeight*0.5f) * (arrItems.Count-1);
@@ -325,8 +325,7 @@ public class WOF_FreeCoinsManager : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // BackButtonTapped never reads its argument, so null is fine here.
-            GameObject go = null;
-            BackButtonTapped(go);
+            BackButtonTapped(null);
         }
         
     }
@@ -336,7 +335,7 @@ public class WOF_FreeCoinsManager : MonoBehaviour
         soundManager.PlayAudio(SoundManager.PLAY_LIST.BUTTON_TAP);
 
 		// The tapped row's name has the form "index_ID" set in InitStoreList.
-		string name = go.name.ToString().ToLower();
+		string name = go.name.ToLower();
         string[] arrStr = name.Split('_');
         int itemID = int.Parse( arrStr[1] );
 
@@ -388,7 +387,7 @@ public class WOF_FreeCoinsManager : MonoBehaviour
             
             JuneAdColony.getInstance().PlayV4VCAd(false,false,isSuccess => {
                 
-                if( (bool)isSuccess ){
+                if( isSuccess ){
 
                     CoinAnimationWithCoinNumber();
                 }

@@ -165,15 +165,14 @@ public class WOF_SettingManager : MonoBehaviour
 	{
 		if (Input.GetKeyDown (KeyCode.Escape)) { 
 			
-			GameObject go = null;
-			BackButtonTapped(go);
+			BackButtonTapped(null);
 		} 
 	}	
 	
 	void ButtonTapped (GameObject go)
 	{
 		soundManager.PlayAudio(SoundManager.PLAY_LIST.BUTTON_TAP);
-		string sender = go.name.ToString().ToLower();
+		string sender = go.name.ToLower();
 		
 		if(sender.Equals(MUSIC_TITLE.ToLower()))
 		{

@@ -76,9 +76,7 @@ public class WOF_AdsScript : MonoBehaviour
         // reads its argument.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            GameObject goo = null;
-
-            ClosedButtonTap(goo);
+            ClosedButtonTap(null);
         }
     }//End Update
 	
