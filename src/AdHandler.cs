@@ -46,16 +46,16 @@ public class AdHandler : MonoBehaviour {
                     if(parsedResult)
                     {
                         var json = obj as IDictionary<string, object>;
-                        Util.Log("[AD_INSTALL_SNIFFER]  ERRORCODE\n" + json["errorcode"]);
-                        Util.Log("[AD_INSTALL_SNIFFER]  ERRORMSG\n" + json["errormsg"]);
-                        Util.Log("[AD_INSTALL_SNIFFER]  ARRAY_OF_APPS\n" + (json.ContainsKey("apps") ? json["apps"] : null));
+                        Util.Log("[AD_INSTALL_SNIFFER]  ERRORCODE\n" + json[AD_INSTALL_SNIFFER_Fields.ERRORCODE]);
+                        Util.Log("[AD_INSTALL_SNIFFER]  ERRORMSG\n" + json[AD_INSTALL_SNIFFER_Fields.ERRORMSG]);
+                        Util.Log("[AD_INSTALL_SNIFFER]  ARRAY_OF_APPS\n" + (json.ContainsKey(AD_INSTALL_SNIFFER_Fields.ARRAY_OF_APPS) ? json[AD_INSTALL_SNIFFER_Fields.ARRAY_OF_APPS] : null));
 
-                        if (json["errorcode"].Equals("0")) {
+                        if (json[AD_INSTALL_SNIFFER_Fields.ERRORCODE].Equals(AD_INSTALL_SNIFFER_Fields.SUCCESS)) {
                             // The list is cleared only after a parse succeeds and errorcode equals
                             // "0". A successful response replaces the old list, and an empty or
                             // unparsable one leaves it unchanged.
                             listApps.Clear();
-                            var appsArray = json["apps"] as JsonArray;
+                            var appsArray = json[AD_INSTALL_SNIFFER_Fields.ARRAY_OF_APPS] as JsonArray;
                             foreach(var app in appsArray)
                             {
                                 var myApp = app as IDictionary<string, object>;

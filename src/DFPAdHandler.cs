@@ -65,21 +65,21 @@ public class DFPAdHandler : MonoBehaviour
 		Util.Log("AdHandler.listApps.Count : " + AdHandler.listApps.Count);
 		foreach (System.Collections.Generic.IDictionary<string,System.Object> _arrayApp in AdHandler.listApps)
 		{
-			Util.Log(_arrayApp["code"]);
-			Util.Log(_arrayApp["name"]);
-			Util.Log(_arrayApp["package"]);
-			Util.Log(_arrayApp["urlscheme"]);
+			Util.Log(_arrayApp[AdHandler.AD_INSTALL_SNIFFER_Fields.APP_CODE]);
+			Util.Log(_arrayApp[AdHandler.AD_INSTALL_SNIFFER_Fields.APP_NAME]);
+			Util.Log(_arrayApp[AdHandler.AD_INSTALL_SNIFFER_Fields.APP_PACKAGE]);
+			Util.Log(_arrayApp[AdHandler.AD_INSTALL_SNIFFER_Fields.APP_URLSCHEME]);
 			
 			// Concatenating with "" turns a null entry into text instead of throwing.
-			string packageName = "" + _arrayApp["package"];
+			string packageName = "" + _arrayApp[AdHandler.AD_INSTALL_SNIFFER_Fields.APP_PACKAGE];
 			bool status = Util.IsAppInstalled(packageName);
 			
 			// Only partner apps that are not installed are tagged, each as its code mapped to "0".
 			// Installed apps add nothing, and an empty list gives a request with no extras.
 			if (!status) {
-				adRequestBuilder.AddExtra("" + _arrayApp["code"], "0");
-				Util.Log(" ADDED to AddExtra : " + _arrayApp["name"]);
-				Util.Log(" ADDED to AddExtra APP_CODE : " + _arrayApp["code"]);
+				adRequestBuilder.AddExtra("" + _arrayApp[AdHandler.AD_INSTALL_SNIFFER_Fields.APP_CODE], AdHandler.AD_INSTALL_SNIFFER_Fields.APP_NOT_INSTALL);
+				Util.Log(" ADDED to AddExtra : " + _arrayApp[AdHandler.AD_INSTALL_SNIFFER_Fields.APP_NAME]);
+				Util.Log(" ADDED to AddExtra APP_CODE : " + _arrayApp[AdHandler.AD_INSTALL_SNIFFER_Fields.APP_CODE]);
 				Util.Log(" ADDED to AddExtra APP_NOT_INSTALL : 0");
 			}
 		}

@@ -177,7 +177,7 @@ public class WOF_InGameScript : MonoBehaviour {
         // Touch stays off until the hero's Cheerful pose at 1 s turns it on (see initHero).
         isTouchEnabled = false;
 
-        Messenger.AddListener("SHARE_POPUP_CLOSED", hideSharePopup);
+        Messenger.AddListener(Messeges.SHARE_POPUP_CLOSED, hideSharePopup);
 
         UIEventListener.Get(m_ActorImageContainer).onClick += clickedOnImageZoom;
     }
@@ -323,7 +323,7 @@ public class WOF_InGameScript : MonoBehaviour {
         {
             if (Util.IsStumbalingHeroInstalled)
             {
-                FlurrySessionManager.instance.LogEvent("HHInstalledSuccessful");
+                FlurrySessionManager.instance.LogEvent(Constants.HHInstalledSuccessful);
             }
             Settings.get().IsTappedOnInstallButton = false;
         }

@@ -63,7 +63,7 @@ public class WOF_SharePopUpScriptManager : MonoBehaviour
 	}
 	private  IEnumerator moveDown()
 	{
-		Messenger.Broadcast("SHARE_POPUP_CLOSED");
+		Messenger.Broadcast(Messeges.SHARE_POPUP_CLOSED);
 
 		TweenPosition tp = tr_Container.gameObject.GetComponent<TweenPosition>();
 		tp.delay = 0.0f;

@@ -12,7 +12,7 @@ public class WOF_VideoPlayScript : MonoBehaviour {
 	{
 		string filename = "IntroAnimation_iPhone4s.mp4";
 		
-		FlurrySessionManager.instance.LogEvent("HHVideoAdShown");
+		FlurrySessionManager.instance.LogEvent(Constants.HHVideoAdShown);
 		
 		StartCoroutine( CoroutinePlayMovie(filename) );
 		

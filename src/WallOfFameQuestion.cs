@@ -43,24 +43,24 @@ public class WallOfFameQuestion : MovieQuestion{
 	/// cast throws if a column is DBNull or holds a different type.
 	/// </summary>
 	public void getQuestion(DataRow reader){
-		movieId = (int)reader[0];
-		releaseYear = (int)reader[1];
-		genre = (string)reader[2];
-		oscar = (string)reader[3];
-		movieName = (string)reader[4];
-		levelId = (int)reader[5];
-		orderId = (int)reader[6];
-		imageName = (string)reader[7];
-		winLine = (string)reader[8];
-		moviePlot = (string)reader[9];
-		trivia1 = (string)reader[10];
-		string revealText = (string)reader[11];
+		movieId = (int)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldMovieId];
+		releaseYear = (int)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldReleaseYear];
+		genre = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldGenre];
+		oscar = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldOscar];
+		movieName = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldMovieName];
+		levelId = (int)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldLevelId];
+		orderId = (int)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldOrderId];
+		imageName = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldImageName];
+		winLine = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldWinLine];
+		moviePlot = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldMoviePlot];
+		trivia1 = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldTrivia1];
+		string revealText = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldRevealChar];
 		// Spaces are dropped and letters upper-cased, so "The End" becomes the 6 chars
 		// T,H,E,E,N,D.
 		revealText = revealText.Replace(" ",string.Empty);
 		revealText = revealText.ToUpper();
 		arrRevealChar = revealText.ToCharArray();
-		bitlyURL = (string)reader[12];
+		bitlyURL = (string)reader[(int)WallOfFameQuestionFieldIndexes.WallOfFameQuestionFieldBitlyURL];
 		// Sets the base-class id and answer so generic question code sees this movie.
 		questionId = movieId;
 		answer = movieName;

@@ -58,7 +58,7 @@ public class WOF_AdsScript : MonoBehaviour
         UIEventListener.Get(m_ClosedButton).onClick += ClosedButtonTap;
         UIEventListener.Get(m_InstallButton).onClick += InstallButtonTap;
 
-        FlurrySessionManager.instance.LogEvent("HHInstallShown");
+        FlurrySessionManager.instance.LogEvent(Constants.HHInstallShown);
 
 
         // The level is advanced here, so the in-game scene loaded on close opens the next level at
@@ -185,7 +185,7 @@ public class WOF_AdsScript : MonoBehaviour
         Settings.get().fTappedOnInstallButtonTimer = 15f;
         Settings.get().IsTappedOnInstallButton = true;
 
-        FlurrySessionManager.instance.LogEvent("HHInstallTapped");
+        FlurrySessionManager.instance.LogEvent(Constants.HHInstallTapped);
 
         soundManager.PlayAudio(SoundManager.PLAY_LIST.BUTTON_TAP);
         Application.OpenURL(Constants.GTM_HOLLYWOOD_HERO_APP_URL);
@@ -193,7 +193,7 @@ public class WOF_AdsScript : MonoBehaviour
 
     private void ClosedButtonTap(GameObject go)
     {
-        FlurrySessionManager.instance.LogEvent("HHInstallClosedTapped");
+        FlurrySessionManager.instance.LogEvent(Constants.HHInstallClosedTapped);
 
         // Buttons are hidden first so a second tap cannot start another exit run and scene load.
         m_ClosedButton.SetActive(false);
