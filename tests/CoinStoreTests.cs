@@ -3,9 +3,9 @@ using Xunit;
 
 public class CoinStoreTests : Game
 {
-	const string Small = "0_com.zenlalio.gtmcharacters.smallpack";
-	const string Mega = "1_com.zenlalio.gtmcharacters.megapack";
-	const string Unlimited = "2_com.zenlalio.gtmcharacters.unlimitedpack";
+	static readonly string Small = "0_" + Constants.IN_APP_SMALL_PACK_ID;
+	static readonly string Mega = "1_" + Constants.IN_APP_MEGA_PACK_ID;
+	static readonly string Unlimited = "2_" + Constants.IN_APP_UNLIMITED_PACK_ID;
 
 	/// <summary>From the main menu into the question layer, then the coin store.</summary>
 	protected void OpenStore()

@@ -114,7 +114,7 @@ public class HintTests : Game
 		Wait(3f);
 		OpenLayer();
 		Tap("PlotHintButton");
-		Assert.Equal(444 - 60, Player.numCoinHints);
+		Assert.Equal(444 - Constants.PLOT_CONSUMED_COINS, Player.numCoinHints);
 		Assert.StartsWith("A recently deceased couple", Text("HintPopup/Label"));
 		Assert.Empty(EngineHost.Exceptions);
 	}

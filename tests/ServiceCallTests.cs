@@ -85,27 +85,27 @@ public class ServiceCallTests : Game
 	public void SocialCallsAnswerThroughTheirCallbacks()
 	{
 		var heard = new List<string>();
-		JuneFacebook friends = JuneFacebook.Get();
-		friends.LoginWithReadPermissions(new[] { "email" }, ok => heard.Add("login " + ok));
-		Assert.True(friends.IsSessionValid());
-		friends.ReauthorizeWithPublishPermissions(new[] { "publish_actions" }, FacebookSessionDefaultAudience.Everyone, ok => heard.Add("publish " + ok));
-		Assert.Contains("publish_actions", friends.GetSessionPermissions());
-		friends.ShowShareDialog(ok => heard.Add("share " + ok));
-		friends.CaptureScreenshot();
-		friends.PostImage("look", (error, result) => heard.Add("image " + (error ?? "posted")));
+		JuneFacebook facebook = JuneFacebook.Get();
+		facebook.LoginWithReadPermissions(new[] { "email" }, ok => heard.Add("login " + ok));
+		Assert.True(facebook.IsSessionValid());
+		facebook.ReauthorizeWithPublishPermissions(new[] { "publish_actions" }, FacebookSessionDefaultAudience.Everyone, ok => heard.Add("publish " + ok));
+		Assert.Contains("publish_actions", facebook.GetSessionPermissions());
+		facebook.ShowShareDialog(ok => heard.Add("share " + ok));
+		facebook.CaptureScreenshot();
+		facebook.PostImage("look", (error, result) => heard.Add("image " + (error ?? "posted")));
 		Assert.True(Logged("bytes): look"));
-		friends.Logout();
-		Assert.False(friends.IsSessionValid());
+		facebook.Logout();
+		Assert.False(facebook.IsSessionValid());
 		Assert.Equal(new[] { "login True", "publish True", "share True", "image posted" }, heard);
 
 		heard.Clear();
-		JuneTwitter posts = JuneTwitter.Get();
-		posts.ShowLoginDialog(ok => heard.Add("login " + ok));
-		Assert.True(posts.IsLoggedIn());
-		posts.PostStatusUpdate("Playing", ok => heard.Add("tweet " + ok));
-		posts.CaptureScreenshot();
-		posts.ShowTweetComposer("Help", null, "https://links.example/app", ok => heard.Add("picture " + ok));
+		JuneTwitter twitter = JuneTwitter.Get();
+		twitter.ShowLoginDialog(ok => heard.Add("login " + ok));
+		Assert.True(twitter.IsLoggedIn());
+		twitter.PostStatusUpdate("Playing", ok => heard.Add("tweet " + ok));
+		twitter.CaptureScreenshot();
+		twitter.ShowTweetComposer("Help", null, "https://links.example/app", ok => heard.Add("picture " + ok));
 		Assert.Equal(new[] { "login True", "tweet True", "picture True" }, heard);
-		Assert.True(Logged("Posted with image " + Application.persistentDataPath + "/" + friends.screenshotFilename + ": Help"));
+		Assert.True(Logged("Posted with image " + Application.persistentDataPath + "/" + facebook.screenshotFilename + ": Help"));
 	}
 }
